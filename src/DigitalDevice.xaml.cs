@@ -85,7 +85,7 @@ namespace WpfApplication1
         }
 
         /// <summary>
-        /// Request cycle: None or Gelesen sends "i3" and sets Angefordert; OK shows the value and
+        /// Request cycle: Fehler (also the initial state) or Gelesen sends "i3" and sets Angefordert; OK shows the value and
         /// sets Gelesen; in Angefordert the tick only waits. Because Gelesen is checked before OK,
         /// a shown value is re-requested on the next tick. This gives at most one reading per two
         /// ticks, which is one per second.
@@ -107,7 +107,7 @@ namespace WpfApplication1
                     Device.DigitalDevice.State = Dev_Com_PU4x._RALVIDORConnect_State.Gelesen;
                 }
 
-                if (Device.DigitalDevice.State == Dev_Com_PU4x._RALVIDORConnect_State.None)
+                if (Device.DigitalDevice.State == Dev_Com_PU4x._RALVIDORConnect_State.Fehler)
                 {
                     Device.DigitalDevice.State = Dev_Com_PU4x._RALVIDORConnect_State.Angefordert;
                     Device.SetCommand("i3");

@@ -1,4 +1,3 @@
-using FensavexFMSLib;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 
 using InteractiveDataDisplay.WPF;
-using RALVIDOR_Components;
 
 namespace WpfApplication1
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using System.Windows.Controls;
 
-using RALVIDOR_Components;
 
 namespace WpfApplication1
 {

@@ -36,7 +36,6 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>
     /// A cell, row, column, selection, page break, or an entire worksheet.
     /// </summary>
-    [global::System.Reflection.DefaultMemberAttribute("_Default")]
     [global::System.Runtime.InteropServices.GuidAttribute("00020846-0000-0000-C000-000000000046")]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute]
     [global::System.Runtime.InteropServices.ComImport]
