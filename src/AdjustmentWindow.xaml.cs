@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using System.Windows.Controls;
 
-using RALVIDOR_Components;
-
 namespace WpfApplication1
 {
     public partial class PU36_KLM : System.Windows.Window

@@ -13,9 +13,7 @@ using Microsoft.Win32;
 using Color = System.Windows.Media.Color;
 using ColorConverter = System.Windows.Media.ColorConverter;
 using MessageBox = System.Windows.MessageBox;
-using Organisation.RALVIDORConnectMulti.LanguageM;
 using System.Runtime.InteropServices.ComTypes;
-using Organisation.RALVIDORConnectMulti;
 using Newtonsoft.Json;
 
 namespace WpfApplication1

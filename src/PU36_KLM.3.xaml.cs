@@ -1,5 +1,3 @@
-using RALVIDOR_Connect;
-using MFP;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -13,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.TextFormatting;
 using System.Windows.Shapes;
-using static MFP.Dev_Com_PU4x;
 
 namespace WpfApplication1
 {

@@ -57,14 +57,7 @@ namespace WpfApplication1
 
         public SinCos Lissajous;
 
-        private IniFile RunIni;
-
-        private enum _PVmodus
-        {
-            EINZEL, STATISTIK, ENDE
-        };
-
-        private _PVmodus ProbeValueStat = _PVmodus.EINZEL;
+        private _PVmodus ProbeValueStat = _PVmodus.normal;
         private int ProbeValueSelIndex;
 
         public bool ExcelOpen;
@@ -89,8 +82,6 @@ namespace WpfApplication1
 
         // Messwertlisten
         private double mMin;
-
-        private List<TK_Klasse> TK_Liste = new List<TK_Klasse>();
 
         /// <summary>
         /// Builds the list from the PCONST section: entry 0 is always the fixed "OHNE" with value
