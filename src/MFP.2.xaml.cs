@@ -7,7 +7,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using SeriesCollection = System.Windows.Forms.DataVisualization.Charting.SeriesCollection;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using static WpfApplication1.MFP2;
 using Newtonsoft.Json.Linq;
 namespace WpfApplication1
 {
@@ -176,7 +175,7 @@ namespace WpfApplication1
         {
             // This runs only while Joystick[0].Refresh is set; otherwise the labels and slider
             // keep their last values.
-            if (Joystick[0].Refresh)
+            if (MFP2.Joystick[0].Refresh)
             {
                 // start value for sliderJoystick
                 sliderJoystick.Minimum = 0;
@@ -184,37 +183,37 @@ namespace WpfApplication1
                 sliderJoystick.Maximum = 255;
                 // choose positions
                 sliderJoystick.Interval = 1;
-                lbJoyMin.Content = Joystick[0].Min.ToString();
-                lbJoyMax.Content = Joystick[0].Max.ToString();
-                lbJoyHys.Content = Joystick[0].Nullbereich.ToString();
-                lbJoyNeu.Content = Joystick[0].Nullwert.ToString();
-                lbJoyAkt.Content = Joystick[0].Aktuell.ToString();
-                sliderJoystick.Value = (double)Joystick[0].Aktuell;
+                lbJoyMin.Content = MFP2.Joystick[0].Min.ToString();
+                lbJoyMax.Content = MFP2.Joystick[0].Max.ToString();
+                lbJoyHys.Content = MFP2.Joystick[0].Nullbereich.ToString();
+                lbJoyNeu.Content = MFP2.Joystick[0].Nullwert.ToString();
+                lbJoyAkt.Content = MFP2.Joystick[0].Aktuell.ToString();
+                sliderJoystick.Value = (double)MFP2.Joystick[0].Aktuell;
                 // Called only after every value has been read from Joystick[0] into the labels and
                 // slider.
-                JoystickReState(0);
+                MFP2.JoystickReState(0);
             }
         }
 
         private void btnSetZeroX1_Click(object sender, RoutedEventArgs e)
         {
-            SetCommand("e02,0,0.0");
+            MFP2.SetCommand("e02,0,0.0");
         }
 
         private void btnClrX1_Click(object sender, RoutedEventArgs e)
         {
-            SetCommand("e03,0,0.0");
+            MFP2.SetCommand("e03,0,0.0");
         }
 
         private void btnSetRefX1_Click(object sender, RoutedEventArgs e)
         {
             string outdata = "";
-            outdata = Convert.ToString(Kanal[0].Preset);
+            outdata = Convert.ToString(MFP2.Kanal[0].Preset);
             // Preset is converted with the current culture and any comma becomes a dot, so the
             // device always receives a dot decimal: 12,5 is sent as "e02,0,12.5". Setting zero
             // sends the same command with 0.0.
             outdata = "e02,0," + outdata.Replace(",", ".");
-            SetCommand(outdata);
+            MFP2.SetCommand(outdata);
         }
 
         private void rbtnMotorparameterMFP_Click(object sender, RoutedEventArgs e)
@@ -231,12 +230,12 @@ namespace WpfApplication1
             dpExcelTransfer.Visibility = Visibility.Hidden;
             rbtnHighVel.IsChecked = true;
             // Velocity and acceleration are rounded to whole numbers for display only.
-            tbVelocity.Text = Convert.ToString(Math.Round(RegCoord("026C","")));
-            tbAcceleration.Text = Convert.ToString(Math.Round(RegCoord("0268", "")));
+            tbVelocity.Text = Convert.ToString(Math.Round(MFP2.RegCoord("026C","")));
+            tbAcceleration.Text = Convert.ToString(Math.Round(MFP2.RegCoord("0268", "")));
             // The register value is multiplied by 1000 for display, so 0.00002 shows as 0.02.
-            tbAccuracy.Text = String.Format("{0:N3}",Convert.ToString(RegCoord("0278", "0274") * 1000));
+            tbAccuracy.Text = String.Format("{0:N3}",Convert.ToString(MFP2.RegCoord("0278", "0274") * 1000));
             // This is sent only after the three fields have been filled from the registers.
-            SetCommand("ip14,0");
+            MFP2.SetCommand("ip14,0");
         }
 
         private void rbtnDigMessmittelMFP_Click(object sender, RoutedEventArgs e)
@@ -262,7 +261,7 @@ namespace WpfApplication1
             dpTemperature.Visibility = Visibility.Hidden;
             dpExcelTransfer.Visibility = Visibility.Hidden;
             // Read bit-Format for external trigger and update setting
-            RegBin("01E0");
+            MFP2.RegBin("01E0");
         }
 
         private void rbtnExcelMFP_Click(object sender, RoutedEventArgs e)
@@ -338,10 +337,10 @@ namespace WpfApplication1
             dpAdjustmentX1.Visibility = Visibility.Hidden;
             dpGridX1.Visibility = Visibility.Visible;
             // X1 is channel 0 in the REF query; X2, Y1 and Y2 use 1, 2 and 3.
-            tbPeriodeX1.Text = Convert.ToString(RegCoord("0078", "0074"));
+            tbPeriodeX1.Text = Convert.ToString(MFP2.RegCoord("0078", "0074"));
             // Only the exact reply "1" counts as reference on. Any other reply, including an empty
             // one, shows off.
-            if (GetSettings("REF,0,?")=="1")
+            if (MFP2.GetSettings("REF,0,?")=="1")
             {
                 tglbtnRefPntX1.IsChecked = true;
                 lbRefPntX1.Content = Language.RefOn[LanguageFlag];
@@ -411,9 +410,9 @@ namespace WpfApplication1
             dpGridX2.Visibility = Visibility.Visible;
             dpResolutionX2.Visibility = Visibility.Hidden;
             dpDefinitionX2.Visibility = Visibility.Hidden;
-            tbPeriodeX2.Text = Convert.ToString(RegCoord("00B8", "00B4"));
+            tbPeriodeX2.Text = Convert.ToString(MFP2.RegCoord("00B8", "00B4"));
             // Same rule as for X1: only "1" means reference on.
-            if (GetSettings("REF,1,?") == "1")
+            if (MFP2.GetSettings("REF,1,?") == "1")
             {
                 tglbtnRefPntX2.IsChecked = true;
                 lbRefPntX2.Content = Language.RefOn[LanguageFlag];
@@ -473,9 +472,9 @@ namespace WpfApplication1
             dpGridY1.Visibility = Visibility.Visible;
             dpResolutionY1.Visibility = Visibility.Hidden;
             dpDefinitionY1.Visibility = Visibility.Hidden;
-            tbPeriodeY1.Text = Convert.ToString(RegCoord("00F8", "00F4"));
+            tbPeriodeY1.Text = Convert.ToString(MFP2.RegCoord("00F8", "00F4"));
             // Same rule as for X1: only "1" means reference on.
-            if (GetSettings("REF,2,?") == "1")
+            if (MFP2.GetSettings("REF,2,?") == "1")
             {
                 tglbtnRefPntY1.IsChecked = true;
                 lbRefPntY1.Content = Language.RefOn[LanguageFlag];
@@ -506,9 +505,9 @@ namespace WpfApplication1
             dpGridY2.Visibility = Visibility.Visible;
             dpResolutionY2.Visibility = Visibility.Hidden;
             dpDefinitionY2.Visibility = Visibility.Hidden;
-            tbPeriodeY2.Text = Convert.ToString(RegCoord("0128", "0124"));
+            tbPeriodeY2.Text = Convert.ToString(MFP2.RegCoord("0128", "0124"));
             // Same rule as for X1: only "1" means reference on.
-            if (GetSettings("REF,3,?") == "1")
+            if (MFP2.GetSettings("REF,3,?") == "1")
             {
                 tglbtnRefPntY2.IsChecked = true;
                 lbRefPntY2.Content = Language.RefOn[LanguageFlag];
@@ -545,10 +544,10 @@ namespace WpfApplication1
                 // DigCrtl and ChEn.SelCh are set before SetSecondChannel runs. SelCh is 1 for X2,
                 // 2 for Y1, 3 for Y2 and 0 for none.
                 DigCrtl = true;
-                ChEn.SelCh = 1;
-                SetSecondChannel("X2", ref lbMeasX2, ref lbMaxX2, ref lbMinX2, ref lbBorderMinX2, ref lbBorderMaxX2);
+                MFP2.ChEn.SelCh = 1;
+                MFP2.SetSecondChannel("X2", ref lbMeasX2, ref lbMaxX2, ref lbMinX2, ref lbBorderMinX2, ref lbBorderMaxX2);
                 // Only the X2 path sends this command; the Y1 and Y2 paths do not.
-                SetCommand("e05,1,0.008");
+                MFP2.SetCommand("e05,1,0.008");
             }
             else
             {
@@ -558,7 +557,7 @@ namespace WpfApplication1
                 cvDigitalControl_Y2.Visibility = Visibility.Hidden;
                 lbX2Enabled.Content = "not enabled";
                 DigCrtl = false;
-                ChEn.SelCh = 0;
+                MFP2.ChEn.SelCh = 0;
             }
         }
 
@@ -575,8 +574,8 @@ namespace WpfApplication1
                 lbY2Enabled.Content = "not enabled";
                 lbY1Enabled.Content = "enabled";
                 DigCrtl = true;
-                ChEn.SelCh = 2;
-                SetSecondChannel("Y1", ref lbMeasY1, ref lbMaxY1, ref lbMinY1, ref lbBorderMinY1, ref lbBorderMaxY1);
+                MFP2.ChEn.SelCh = 2;
+                MFP2.SetSecondChannel("Y1", ref lbMeasY1, ref lbMaxY1, ref lbMinY1, ref lbBorderMinY1, ref lbBorderMaxY1);
             }
             else
             {
@@ -585,7 +584,7 @@ namespace WpfApplication1
                 cvDigitalControl_Y2.Visibility = Visibility.Hidden;
                 lbY1Enabled.Content = "not enabled";
                 DigCrtl = false;
-                ChEn.SelCh = 0;
+                MFP2.ChEn.SelCh = 0;
             }
         }
 
@@ -602,8 +601,8 @@ namespace WpfApplication1
                 lbY1Enabled.Content = "not enabled";
                 lbY2Enabled.Content = "enabled";
                 DigCrtl = true;
-                ChEn.SelCh = 3;
-                SetSecondChannel("Y2", ref lbMeasY2, ref lbMaxY2, ref lbMinY2, ref lbBorderMinY2, ref lbBorderMaxY2);
+                MFP2.ChEn.SelCh = 3;
+                MFP2.SetSecondChannel("Y2", ref lbMeasY2, ref lbMaxY2, ref lbMinY2, ref lbBorderMinY2, ref lbBorderMaxY2);
             }
             else
             {
@@ -612,7 +611,7 @@ namespace WpfApplication1
                 cvDigitalControl_Y2.Visibility = Visibility.Hidden;
                 lbY2Enabled.Content = "not enabled";
                 DigCrtl = false;
-                ChEn.SelCh = 0;
+                MFP2.ChEn.SelCh = 0;
             }
         }
 
@@ -622,7 +621,7 @@ namespace WpfApplication1
             tglbtnX2En.IsChecked = false;
             lbX2Enabled.Content = "not enabled";
             DigCrtl = false;
-            ChEn.SelCh = 0;
+            MFP2.ChEn.SelCh = 0;
             // ResizeWindow runs after DigCrtl is cleared, so the height no longer includes the
             // second-channel panel. The toggle handlers do not resize.
             ResizeWindow();
@@ -634,7 +633,7 @@ namespace WpfApplication1
             tglbtnY1En.IsChecked = false;
             lbY1Enabled.Content = "not enabled";
             DigCrtl = false;
-            ChEn.SelCh = 0;
+            MFP2.ChEn.SelCh = 0;
             ResizeWindow();
         }
 
@@ -644,7 +643,7 @@ namespace WpfApplication1
             tglbtnY2En.IsChecked = false;
             lbY2Enabled.Content = "not enabled";
             DigCrtl = false;
-            ChEn.SelCh = 0;
+            MFP2.ChEn.SelCh = 0;
             ResizeWindow();
         }
 
@@ -657,7 +656,7 @@ namespace WpfApplication1
                 Convert.ToDouble(tbAccuracy.Text);
                 outdata = Convert.ToString(tbAccuracy.Text);
                 outdata = "s4,0," + outdata.Replace(",", ".");
-                SetCommand(outdata);
+                MFP2.SetCommand(outdata);
             }
             catch
             {
@@ -680,7 +679,7 @@ namespace WpfApplication1
                 {
                     outdata = Convert.ToString(tbAcceleration.Text);
                     outdata = "s1,0," + outdata.Replace(",", ".");
-                    SetCommand(outdata);
+                    MFP2.SetCommand(outdata);
                 }
                 else
                 {
@@ -709,7 +708,7 @@ namespace WpfApplication1
                 {
                     outdata = Convert.ToString(tbVelocity.Text);
                     outdata = "s2,0," + outdata.Replace(",", ".");
-                    SetCommand(outdata);
+                    MFP2.SetCommand(outdata);
                 }
                 else
                 {

@@ -12,7 +12,7 @@ namespace WpfApplication1
         private void btnConPC_Click(object sender, RoutedEventArgs e)
         {
             DateTime dt = DateTime.Now;
-            FMS_check_entry start = new FMS_check_entry();
+            RALVIDOR_check_entry start = new RALVIDOR_check_entry();
             if (tbPC.Text == Convert.ToString(dt.DayOfWeek).Substring(0, 1) + Convert.ToString(dt.Day) + Convert.ToString(dt.Hour) + Convert.ToString(dt.Month) + Convert.ToString(dt.Minute))
             {
                 // dp-Grid visible

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Shapes;
-using RALVIDOR_Connect;
 using Microsoft.Win32;
 using InteractiveDataDisplay.WPF;
 

@@ -8,19 +8,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using WpfApplication1.Calibration;
-using WpfApplication1.Diagnostics;
-using WpfApplication1.Network;
 using WpfApplication1.Security;
-using WpfApplication1.Sonstiges;
-using WpfApplication1.Upload;
 using static WpfApplication1.Constants;
 using static WpfApplication1.Dev_Com_PU4x;
 using Newtonsoft.Json;
 
 namespace WpfApplication1
 {
-	public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
+	public partial class MainWindow : System.Windows.Window
 	{
 		private void btnSetRefX1_Click(object sender, System.Windows.RoutedEventArgs e)
 		{
@@ -934,7 +929,7 @@ namespace WpfApplication1
 		private void btnConPC_Click(object sender, RoutedEventArgs e)
 		{
 			DateTime now = DateTime.Now;
-			new WpfApplication1.Security.FMS_check_entry();
+			new WpfApplication1.Security.RALVIDOR_check_entry();
 			if (tbPC.Text == Convert.ToString(now.DayOfWeek).Substring(0, 1) + Convert.ToString(now.Day) + Convert.ToString(now.Hour) + Convert.ToString(now.Month) + Convert.ToString(now.Minute))
 			{
 				dpService.Visibility = Visibility.Hidden;

@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 
 namespace WpfApplication1
 {
-    public partial class MainWindow : Window, IComponentConnector
+    public partial class MainWindow : Window
     {
         
         /// <summary>
@@ -178,7 +178,7 @@ namespace WpfApplication1
         /// </summary>
         private void tbPC_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == Key.Return)
+            if (e.Key == System.Windows.Input.Key.Return)
             {
                 btnConPC_Click(sender, new RoutedEventArgs());
                 tglbtnRegelungX1.Focus();

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using RALVIDOR_CONNECT;
 using Microsoft.Win32;
 using System.IO;
 using Newtonsoft.Json;

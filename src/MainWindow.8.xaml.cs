@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Shapes;
-using SDKTVA_01M;
 using Microsoft.Win32;
 using System.ComponentModel.DataAnnotations;
 

@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using System.Windows.Forms;
 
-using Office = Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace WpfApplication1

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Globalization;
 using System.IO;
-using MFP;
 using System.Windows.Threading;
 
 
@@ -437,7 +436,7 @@ namespace WpfApplication1
         /// <summary>
         /// Keeps the shared flag object so that closing can clear its Temperatur entry.
         /// </summary>
-        public void SET_WinFlag(ref Windowflag Flag)
+        public void SET_WinFlag(ref MFP.Windowflag Flag)
         {
             WF = Flag;
         }

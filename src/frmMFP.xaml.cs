@@ -47,31 +47,7 @@ namespace WpfApplication1
         /// </summary>
         
 
-        public enum Windowflag
-        {
-            ParameterExcel = 0,
-            Temperatur = 1,
-            Keyboard = 2,
-            Password = 3,
-            Joystick = 4,
-            Lissajous = 5,
-            Uberlast = 6,
-            DigVal = 7,
-            Adjustment = 8,
-            DTMConfig = 9,
-            /// <summary>
-            /// FlagCount takes the next value, 10, which equals the number of windows above only
-            /// while they run 0 to 9 without gaps; new flags go before it.
-            /// </summary>
-            FlagCount
-        };
-
-
-        /// <summary>
-        /// Starting at FlagCount means no window is flagged, since it matches none of the window
-        /// entries.
-        /// </summary>
-        public MFP.Windowflag WF = MFP.Windowflag.FlagCount;
+        public MFP.Windowflag WF;
 
 
 

@@ -1,6 +1,5 @@
 using System;
 using InteractiveDataDisplay.WPF;
-using Utilities;
 
 
 using System.Windows;

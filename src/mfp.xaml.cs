@@ -235,7 +235,7 @@ namespace WpfApplication1
 
             switch (MFP2.PosiTyp)
             {
-                case Dev_Com_PU4x._PosTyp.fast:
+                case Dev_Com_PU4x._PosTyp.speed:
                     rbtnHighVel.IsChecked = true;
                     break;
 
