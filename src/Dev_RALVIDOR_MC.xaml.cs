@@ -204,7 +204,7 @@ namespace WpfApplication1
 			}
 			switch (RALVIDOR_Motion.PosiTyp)
 			{
-				case Dev_Com_RALVIDOR_MC._PosTyp.fast:
+				case Dev_Com_RALVIDOR_MC._PosTyp.speed:
 					rbtnHighVel.IsChecked = true;
 					break;
 				case Dev_Com_RALVIDOR_MC._PosTyp.exactly:

@@ -11,7 +11,7 @@ namespace WpfApplication1 {
     /// <summary>
     /// Interaktionslogik für FMS_MC.xaml
     /// </summary>
-    public partial class FMS_MC : Window {
+    public partial class RALVIDOR_MC : Window {
 
         #region Variablen
         /// <summary>
@@ -26,7 +26,7 @@ namespace WpfApplication1 {
         private DigVal Digit;
 
         private double hsize;
-        private Dev_Com_FMS_MC FMS_Motion;
+        private Dev_Com_RALVIDOR_MC RALVIDOR_Motion;
         private bool DigCrtl;
         public bool ExcelOpen = false;
         public bool KeyEvent = false;
@@ -36,7 +36,7 @@ namespace WpfApplication1 {
         public DTM DTMConfig = new DTM();
         public Dev_Com_Dallavel_USB Dallavel;
         private DispatcherTimer dispatcherTimer;
-        public Windowflag WF;
+        public MFP.Windowflag WF;
         #endregion
 
         #region main FMS-MC windows flag enum

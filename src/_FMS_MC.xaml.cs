@@ -15,7 +15,7 @@ using Microsoft.Win32;
 
 namespace WpfApplication1
 {
-    public partial class FMS_MC : Window
+    public partial class RALVIDOR_MC : Window
     {
         private void btnDebug_Click(object sender, RoutedEventArgs e)
         {
@@ -36,7 +36,7 @@ namespace WpfApplication1
                 tbTransmit.IsEnabled = true;
                 btnClearReceive.IsEnabled = true;    
 
-                this.FMS_Motion.Messwertflag.MesswertFlag = false;
+                this.RALVIDOR_Motion.Messwertflag.MesswertFlag = false;
 
             }
             else
@@ -45,7 +45,7 @@ namespace WpfApplication1
                 tbTransmit.IsEnabled = false;
                 btnClearReceive.IsEnabled = false;
 
-                this.FMS_Motion.Messwertflag.MesswertFlag = true;
+                this.RALVIDOR_Motion.Messwertflag.MesswertFlag = true;
                 dispatcherTimer.Start();
             }
         }
@@ -75,10 +75,10 @@ namespace WpfApplication1
 
         private void lbConStateColor_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            FMS_Motion.Close();
+            RALVIDOR_Motion.Close();
             // Blocks the UI thread for half a second between closing and reopening the connection.
             Thread.Sleep(500);
-            FMS_Motion.Open();
+            RALVIDOR_Motion.Open();
         }
 
         private void btnShowStartMenu_Click(object sender, RoutedEventArgs e)
@@ -93,7 +93,7 @@ namespace WpfApplication1
             {
                 // RS is sent only after the user answers Yes. A non-matching code does nothing at
                 // all.
-                if (MessageBox.Show(Language.msgBReset[LanguageFlag], "Warning", MessageBoxButton.YesNo) == MessageBoxResult.Yes) FMS_Motion.SetCommand("RS");
+                if (MessageBox.Show(Language.msgBReset[LanguageFlag], "Warning", MessageBoxButton.YesNo) == MessageBoxResult.Yes) RALVIDOR_Motion.SetCommand("RS");
                 else MessageBox.Show(Language.msgBNoChange[LanguageFlag]);
             }
            
@@ -117,7 +117,7 @@ namespace WpfApplication1
         }
 
 
-        private void TabFMSConnect_GotFocus(object sender, RoutedEventArgs e)
+        private void TabRALVIDORConnect_GotFocus(object sender, RoutedEventArgs e)
         {
 
             // Any focus on this tab, including the calls from the language buttons, resets the
@@ -133,14 +133,14 @@ namespace WpfApplication1
               BuildKennung = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Build;
               TimeStampRevision = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Revision;
 
-              // Only the version label and its tooltip depend on FMS_Motion here. Without it, the
+              // Only the version label and its tooltip depend on RALVIDOR_Motion here. Without it, the
               // height change is still applied.
-              if (FMS_Motion != null)
+              if (RALVIDOR_Motion != null)
               {
                   
-                  lbKennung.Content = FMS_Motion.DeviceInformation.Kennung;
-                  lbSnr.Content = FMS_Motion.DeviceInformation.Seriennummer;
-                  lbFiV.Content = FMS_Motion.DeviceInformation.FWversion;
+                  lbKennung.Content = RALVIDOR_Motion.DeviceInformation.Kennung;
+                  lbSnr.Content = RALVIDOR_Motion.DeviceInformation.Seriennummer;
+                  lbFiV.Content = RALVIDOR_Motion.DeviceInformation.FWversion;
                   lbVersion.Content = "FMS Connect - PU41motion  Version " + VersionKennung.ToString() + "." + RevisionKennung.ToString() + "  [Build " + BuildKennung.ToString() + " - Revision " + TimeStampRevision.ToString() + "] ";
                   #region ToolTip für Labelversion erzeugen
                   // Build is taken as days since 2000-01-01 and Revision as half the seconds since
@@ -162,29 +162,29 @@ namespace WpfApplication1
 
         private void tbNameT1_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Skips TextChanged events raised while FMS_Motion is still null. Index 0 is T1, and
+            // Skips TextChanged events raised while RALVIDOR_Motion is still null. Index 0 is T1, and
             // the name is saved on every keystroke.
-            if (FMS_Motion != null)
+            if (RALVIDOR_Motion != null)
             {
-                FMS_Motion.Temperatur[0].Name = this.tbNameT1.Text;
+                RALVIDOR_Motion.Temperatur[0].Name = this.tbNameT1.Text;
                 RunIni.Write("NAME", this.tbNameT1.Text, "TEMPt1");
             }
         }
 
         private void tbNameT2_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (FMS_Motion != null)
+            if (RALVIDOR_Motion != null)
             {
-                FMS_Motion.Temperatur[1].Name = this.tbNameT2.Text;
+                RALVIDOR_Motion.Temperatur[1].Name = this.tbNameT2.Text;
                 RunIni.Write("NAME", this.tbNameT2.Text, "TEMPt2");
             }
         }
 
         private void tbNameT3_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (FMS_Motion != null)
+            if (RALVIDOR_Motion != null)
             {
-                FMS_Motion.Temperatur[2].Name = this.tbNameT3.Text;
+                RALVIDOR_Motion.Temperatur[2].Name = this.tbNameT3.Text;
                 RunIni.Write("NAME", this.tbNameT3.Text, "TEMPt3");
             }
         }
@@ -197,7 +197,7 @@ namespace WpfApplication1
                 ChangeLanguage(0);
                 // Passing null sender and args re-runs the tab refresh so the version labels are
                 // redrawn after the switch.
-                TabFMSConnect_GotFocus(null, null);
+                TabRALVIDORConnect_GotFocus(null, null);
                 // LanguageFlag is assigned only after ChangeLanguage and the refresh, so code in
                 // them that reads it still sees the previous value.
                 LanguageFlag = 0;
@@ -212,7 +212,7 @@ namespace WpfApplication1
             {
                 RunIni.Write("LANGUAGE", "Englisch", "START");
                 ChangeLanguage(1);
-                TabFMSConnect_GotFocus(null, null);
+                TabRALVIDORConnect_GotFocus(null, null);
                 // LanguageFlag is assigned only after ChangeLanguage and the refresh, so code in
                 // them that reads it still sees the previous value.
                 LanguageFlag = 1;
@@ -231,17 +231,17 @@ namespace WpfApplication1
 
         private void btnSetIPCLE1_Click(object sender, RoutedEventArgs e)
         {
-            this.FMS_Motion.SetCommand("IPCLE,0");
+            this.RALVIDOR_Motion.SetCommand("IPCLE,0");
         }
 
         private void btnSetIPCLE_Click(object sender, RoutedEventArgs e)
         {
-            this.FMS_Motion.SetCommand("IPCLE,1");
+            this.RALVIDOR_Motion.SetCommand("IPCLE,1");
         }
 
         private void btnSetIPCLE2_Click(object sender, RoutedEventArgs e)
         {
-            this.FMS_Motion.SetCommand("IPCLE,1");
+            this.RALVIDOR_Motion.SetCommand("IPCLE,1");
         }
 
         private void tglbtnRegelungX1_Click(object sender, RoutedEventArgs e)
@@ -249,11 +249,11 @@ namespace WpfApplication1
             if (this.tglbtnRegelungX1.IsChecked == true)
             {
                 // Arguments are axis then state: axis 0 is X1, and 1 turns the loop on, 0 off.
-                this.FMS_Motion.SetCommand("IPISR,0,1");
+                this.RALVIDOR_Motion.SetCommand("IPISR,0,1");
             }
             else
             {
-                this.FMS_Motion.SetCommand("IPISR,0,0");
+                this.RALVIDOR_Motion.SetCommand("IPISR,0,0");
             }
         }
 
@@ -261,11 +261,11 @@ namespace WpfApplication1
         {
             if (this.tglbtnRegelungX2.IsChecked == true)
             {
-                this.FMS_Motion.SetCommand("IPISR,1,1");
+                this.RALVIDOR_Motion.SetCommand("IPISR,1,1");
             }
             else
             {
-                this.FMS_Motion.SetCommand("IPISR,1,0");
+                this.RALVIDOR_Motion.SetCommand("IPISR,1,0");
             }
         }
 
@@ -275,14 +275,14 @@ namespace WpfApplication1
             // Both the parse and the {0} formatting follow the current culture, so the decimal
             // separator in the command does too.
             rate = Convert.ToDouble(cbInterpolationsrateX1.Text);
-            this.FMS_Motion.SetCommand(string.Format("IPIPR,0,{0}", rate));
+            this.RALVIDOR_Motion.SetCommand(string.Format("IPIPR,0,{0}", rate));
         }
 
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
         {
             double rate = 0;
             rate = Convert.ToDouble(this.cbInterpolationsrateX1.Text);
-            this.FMS_Motion.SetCommand(string.Format("IPIPR,1,{0}", rate));
+            this.RALVIDOR_Motion.SetCommand(string.Format("IPIPR,1,{0}", rate));
         }
 
         private void btnDTM_Click(object sender, RoutedEventArgs e)
@@ -353,7 +353,7 @@ namespace WpfApplication1
 
         private void sliderSpeed_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (FMS_Motion != null)
+            if (RALVIDOR_Motion != null)
             {
 
                 var color = (Brush)new BrushConverter().ConvertFrom("#FFFFFFFF");
@@ -369,10 +369,10 @@ namespace WpfApplication1
             // Content already holds the N0 text. A format on a string is ignored, so the command
             // carries the label text unchanged.
             string cmd = string.Format("sp14,0,{0:N0}", this.lbSliderSpeed.Content);
-            this.FMS_Motion.SetCommand(cmd);
+            this.RALVIDOR_Motion.SetCommand(cmd);
         }
 
-        private void TabFMSCali_GotFocus(object sender, RoutedEventArgs e)
+        private void TabRALVIDORCali_GotFocus(object sender, RoutedEventArgs e)
         {
         }
 
@@ -427,7 +427,7 @@ namespace WpfApplication1
             cvAnalogBar_Dallavel.Visibility = Visibility.Collapsed;
             lbY2Enabled.Content = "not enabled";
             DigCrtl = false;
-            FMS_Motion.ChEn.SelCh = 0;
+            RALVIDOR_Motion.ChEn.SelCh = 0;
 
         }
 
