@@ -210,7 +210,7 @@ namespace WpfApplication1
         {
             double value = 0;
 
-            value = Convert.ToDouble(cbInterpolationsrateX1.Text);
+            value = Convert.ToDouble(cbInterpolationsrateX2.Text);
             MFP2.SetCommand(string.Format("IPIPR,1,{0}", value));
         }
 

@@ -1008,7 +1008,7 @@ namespace WpfApplication1
                 }
                 if (Dallavel.IsOpen() == 1)
                 {
-                    Dallavel.SetChannel_Dallavel(ref lbMeasA, ref lbMin1, ref lbMax1);
+                    Dallavel.SetChannel_Dallavel(ref lbMeasA, ref lbMin2, ref lbMax2);
                 }
             }
             else

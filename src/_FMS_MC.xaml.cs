@@ -281,7 +281,7 @@ namespace WpfApplication1
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
         {
             double rate = 0;
-            rate = Convert.ToDouble(this.cbInterpolationsrateX1.Text);
+            rate = Convert.ToDouble(this.cbInterpolationsrateX2.Text);
             this.RALVIDOR_Motion.SetCommand(string.Format("IPIPR,1,{0}", rate));
         }
 

@@ -127,6 +127,7 @@ namespace WpfApplication1
             this.DataContext = this;
 
             TK_Ten_Read();
+            lvListTK.ItemsSource = TK_Liste;
 
             //Sprache einlesen
             if (RunIni.Read("LANGUAGE", "START") == "Deutsch")

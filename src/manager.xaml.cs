@@ -267,7 +267,7 @@ namespace WpfApplication1 {
         }
 
         private void cBDevManEn_Click(object sender, RoutedEventArgs e) {
-            if (cBDevManEn.IsChecked == true) {
+            if (((CheckBox)sender).IsChecked == true) {
                 stcRun.run = 1;
             } else {
                 stcRun.run = 0;

@@ -431,8 +431,7 @@ namespace WpfApplication1
 
         private void btnError_Click(object sender, RoutedEventArgs e)
         {
-            // A new error window is created per click, unlike btnError1, which reuses the _error
-            // field.
+            // A new error window is created per click, as in btnError1.
             Error _error = new Error();
             _error.SetDevice(ref MFP2);
             _error.Show();
@@ -440,6 +439,7 @@ namespace WpfApplication1
 
         private void btnError1_Click(object sender, RoutedEventArgs e)
         {
+            _error = new Error();
             _error.SetDevice(ref MFP2);
             _error.Topmost = true;
             _error.Show();
@@ -491,7 +491,7 @@ namespace WpfApplication1
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
         {
             Double IPRate = 0;
-            IPRate = Convert.ToDouble(cbInterpolationsrateX1.Text);
+            IPRate = Convert.ToDouble(cbInterpolationsrateX2.Text);
             MFP2.SetCommand(String.Format("IPIPR,1,{0}", IPRate));
         }
 
