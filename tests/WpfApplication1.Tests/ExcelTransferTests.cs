@@ -1,0 +1,67 @@
+using WpfApplication1;
+using Xunit;
+
+namespace WpfApplication1.Tests
+{
+    public class ExcelTransferTests
+    {
+        private readonly ExcelTransfer excel = new ExcelTransfer();
+
+        [Fact]
+        public void OpenExcel_Automatic_StartsDataInTheRowBelowTheHeader()
+        {
+            // rbtnExcelMod: mode 1 with "Nummer", "Zeit" and the chosen values. The callers put
+            // the header at row 1, column 1; the data row follows wherever the header is.
+            excel.OpenExcel(1, 4, 3, new[] { "Nummer", "Zeit", "X1", "X2" });
+
+            Assert.NotNull(excel.myExcelApplication);
+            Assert.True(excel.myExcelApplication.Visible);
+            Assert.Equal(5, excel.actRow);
+            Assert.Equal(3, excel.actCol);
+        }
+
+        [Fact]
+        public void OpenExcel_Manual_StartsDataAtTheTypedCell_WithoutReadingTheHeader()
+        {
+            // rbtnExcelMan: mode 2 at the typed row and column. A null header shows that mode 2
+            // does not touch it, so no header row is written.
+            excel.OpenExcel(2, 7, 3, null);
+
+            Assert.NotNull(excel.myExcelApplication);
+            Assert.True(excel.myExcelApplication.Visible);
+            Assert.Equal(7, excel.actRow);
+            Assert.Equal(3, excel.actCol);
+        }
+
+        [Fact]
+        public void SetRow_AfterManualOpen_MovesTheNextRow()
+        {
+            // btnSetExcelRow: the user types a new row and column while the sheet is open.
+            excel.OpenExcel(2, 7, 3, new[] { "", "", "", "", "", "", "", "", "" });
+            excel.SetRow(12, 5);
+
+            Assert.Equal(12, excel.actRow);
+            Assert.Equal(5, excel.actCol);
+        }
+
+        [Fact]
+        public void CloseExcel_QuitsTheOpenApplication_AndKeepsTheReference()
+        {
+            excel.OpenExcel(1, 1, 1, new[] { "Nummer" });
+            var app = excel.myExcelApplication;
+
+            excel.CloseExcel();
+
+            Assert.Same(app, excel.myExcelApplication);
+            Assert.False(app.Visible);
+        }
+
+        [Fact]
+        public void CloseExcel_WithoutOpen_DoesNothing()
+        {
+            excel.CloseExcel();
+
+            Assert.Null(excel.myExcelApplication);
+        }
+    }
+}
