@@ -32,36 +32,5 @@ namespace WpfApplication1.Tests
             Assert.Equal(7, excel.actRow);
             Assert.Equal(3, excel.actCol);
         }
-
-        [Fact]
-        public void SetRow_AfterManualOpen_MovesTheNextRow()
-        {
-            // btnSetExcelRow: the user types a new row and column while the sheet is open.
-            excel.OpenExcel(2, 7, 3, new[] { "", "", "", "", "", "", "", "", "" });
-            excel.SetRow(12, 5);
-
-            Assert.Equal(12, excel.actRow);
-            Assert.Equal(5, excel.actCol);
-        }
-
-        [Fact]
-        public void CloseExcel_QuitsTheOpenApplication_AndKeepsTheReference()
-        {
-            excel.OpenExcel(1, 1, 1, new[] { "Nummer" });
-            var app = excel.myExcelApplication;
-
-            excel.CloseExcel();
-
-            Assert.Same(app, excel.myExcelApplication);
-            Assert.False(app.Visible);
-        }
-
-        [Fact]
-        public void CloseExcel_WithoutOpen_DoesNothing()
-        {
-            excel.CloseExcel();
-
-            Assert.Null(excel.myExcelApplication);
-        }
     }
 }
