@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 
 namespace WpfApplication1
 {
-    public partial class MainWindow : Window, IComponentConnector
+    public partial class MainWindow : Window
     {
         
         /// <summary>
@@ -178,7 +178,7 @@ namespace WpfApplication1
         /// </summary>
         private void tbPC_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == Key.Return)
+            if (e.Key == System.Windows.Input.Key.Return)
             {
                 btnConPC_Click(sender, new RoutedEventArgs());
                 tglbtnRegelungX1.Focus();
@@ -210,7 +210,7 @@ namespace WpfApplication1
         {
             double value = 0;
 
-            value = Convert.ToDouble(cbInterpolationsrateX1.Text);
+            value = Convert.ToDouble(cbInterpolationsrateX2.Text);
             MFP2.SetCommand(string.Format("IPIPR,1,{0}", value));
         }
 

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using RALVIDOR_CONNECT;
 using Microsoft.Win32;
 using System.IO;
 using Newtonsoft.Json;
@@ -1009,7 +1008,7 @@ namespace WpfApplication1
                 }
                 if (Dallavel.IsOpen() == 1)
                 {
-                    Dallavel.SetChannel_Dallavel(ref lbMeasA, ref lbMin1, ref lbMax1);
+                    Dallavel.SetChannel_Dallavel(ref lbMeasA, ref lbMin2, ref lbMax2);
                 }
             }
             else
