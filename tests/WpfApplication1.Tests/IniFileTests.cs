@@ -40,7 +40,7 @@ namespace WpfApplication1.Tests
             Assert.Equal("10", app.Read("ID", "START"));
             Assert.Equal("UMP3", app.Read("NAME", "START"));
             Assert.Equal("Englisch", app.Read("LANGUAGE", "START"));
-            Assert.Equal(1, Array.FindAll(File.ReadAllLines("run.ini"), l => l.StartsWith("ID=")).Length);
+            Assert.Single(Array.FindAll(File.ReadAllLines("run.ini"), l => l.StartsWith("ID=")));
         }
 
         [Fact]
