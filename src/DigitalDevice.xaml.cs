@@ -85,10 +85,10 @@ namespace WpfApplication1
         }
 
         /// <summary>
-        /// Request cycle: Fehler (also the initial state) or Gelesen sends "i3" and sets Angefordert; OK shows the value and
-        /// sets Gelesen; in Angefordert the tick only waits. Because Gelesen is checked before OK,
-        /// a shown value is re-requested on the next tick. This gives at most one reading per two
-        /// ticks, which is one per second.
+        /// Request cycle: Fehler (also the initial state) or Gelesen sends "i3" and sets
+        /// Angefordert; OK shows the value and sets Gelesen; in Angefordert the tick only waits.
+        /// Because Gelesen is checked before OK, a shown value is re-requested on the next tick.
+        /// This gives at most one reading per two ticks, which is one per second.
         /// </summary>
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
