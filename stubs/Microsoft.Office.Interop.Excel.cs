@@ -1,6 +1,7 @@
 // Stand-in for the Excel application (Microsoft Excel over COM), a host program that is not here.
-// It holds only what ExcelTransfer uses: an application with a new workbook, its worksheet, and
-// the worksheet's cells, which keep the values written to them. Nothing is shown or saved.
+// It holds only what ExcelTransfer uses: an application with a new or opened workbook, its
+// worksheet, and the worksheet's cells, which keep the values written to them. No file content is
+// read, and nothing is shown or saved.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -21,6 +22,19 @@ namespace Microsoft.Office.Interop.Excel
     {
         public Workbook Add()
         {
+            return new Workbook();
+        }
+
+        /// <summary>
+        /// Fails, as Excel does, for a file that isn't there. The file's content is not read: the
+        /// workbook's sheet starts empty and keeps the cells written to it, as with Add.
+        /// </summary>
+        public Workbook Open(string Filename)
+        {
+            if (!System.IO.File.Exists(Filename))
+            {
+                throw new System.IO.FileNotFoundException("The file could not be found.", Filename);
+            }
             return new Workbook();
         }
     }

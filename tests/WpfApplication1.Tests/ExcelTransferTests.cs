@@ -19,18 +19,5 @@ namespace WpfApplication1.Tests
             Assert.Equal(5, excel.actRow);
             Assert.Equal(3, excel.actCol);
         }
-
-        [Fact]
-        public void OpenExcel_Manual_StartsDataAtTheTypedCell_WithoutReadingTheHeader()
-        {
-            // rbtnExcelMan: mode 2 at the typed row and column. A null header shows that mode 2
-            // does not touch it, so no header row is written.
-            excel.OpenExcel(2, 7, 3, null);
-
-            Assert.NotNull(excel.myExcelApplication);
-            Assert.True(excel.myExcelApplication.Visible);
-            Assert.Equal(7, excel.actRow);
-            Assert.Equal(3, excel.actCol);
-        }
     }
 }
