@@ -618,6 +618,7 @@ namespace WpfApplication1
         private void btnLoadFile_Click(object sender, RoutedEventArgs e)
         {
             int j = 0;
+            int key = 0;
             string wxval;
             string[] wax = new string[300];
 
@@ -630,9 +631,9 @@ namespace WpfApplication1
                 {
                     IniFile inh = new IniFile(dlg.FileName);
 
-                    while (inh.ReadDefault(Convert.ToString(j), "W11", "noVal") != "noVal")
+                    while (inh.ReadDefault(Convert.ToString(key), "W11", "noVal") != "noVal")
                     {
-                        wxval = inh.ReadDefault(Convert.ToString(j), "W11", "noVal");
+                        wxval = inh.ReadDefault(Convert.ToString(key), "W11", "noVal");
                         wax[j] = wxval;
                         string[] wcx = (wax[j]).Split(';');
 
@@ -648,6 +649,7 @@ namespace WpfApplication1
                         ArraySoll[j] = Math.Round(Convert.ToDouble(wcx[5].Replace(".", ",")), 6);
                         ArrayIst[j] = Math.Round(Convert.ToDouble(wcx[4].Replace(".", ",")), 6);
                         j = j + 1;
+                        key = key + 1;
                     }
 
                     // Adds one point past the end by repeating the last Istwert step on both

@@ -60,8 +60,9 @@ namespace WpfApplication1
                 lbNameDigVal.Content = Device.DigitalDevice.Digitalinterface[Device.DigitalDevice.AktListIndex].Bezeichnung;
 
                 // An Index other than 255 polls every 500 ms. With 255 the labels go to
-                // SetSecondChannel instead, with min and max passed twice. The Tick handler is
-                // added on every such call, so a second call makes each tick run it twice.
+                // SetSecondChannel instead, with min and max also as the tolerance labels. The
+                // Tick handler is added on every such call, so a second call makes each tick run it
+                // twice.
                 if (Device.DigitalDevice.Digitalinterface[Device.DigitalDevice.AktListIndex].Index != 255)
                 {
                     dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
@@ -70,7 +71,7 @@ namespace WpfApplication1
                 }
                 else
                 {
-                    Device.SetSecondChannel("X2", ref lbDigVal, ref lbDigValMin, ref lbDigValMax, ref lbDigValMin, ref lbDigValMax);
+                    Device.SetSecondChannel("X2", ref lbDigVal, ref lbDigValMax, ref lbDigValMin, ref lbDigValMin, ref lbDigValMax);
                 }
                 Device.SetCommand("IPCLE,1");
             }

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Shapes;
 using Microsoft.Win32;
 using System.ComponentModel.DataAnnotations;
@@ -887,6 +888,12 @@ namespace WpfApplication1
             // gbPVoverlay is added last, so it is drawn over lvListTK and gbControl where they
             // overlap.
             AddChildren(probeValueGrid, tbPV1X1, lvListTK, gbControl, gbPVoverlay);
+            // The probe constants show in the three columns of the KLM window's list.
+            GridView gvListTK = new GridView();
+            gvListTK.Columns.Add(new GridViewColumn { Width = 60, DisplayMemberBinding = new Binding("Aktiv") });
+            gvListTK.Columns.Add(new GridViewColumn { Width = 200, DisplayMemberBinding = new Binding("Bezeichnung") });
+            gvListTK.Columns.Add(new GridViewColumn { Width = 100, DisplayMemberBinding = new Binding("Value") });
+            lvListTK.View = gvListTK;
             // In a DockPanel the last child fills the remaining space by default, so appending
             // after imgAussenmessung changes which element fills it.
             AddChildren(dpProbeValue1X1, dpMessart, gbProbevalue, lbInnenmessung, lbAussenmessung_Copy, imgInnenmessung, imgAussenmessung);

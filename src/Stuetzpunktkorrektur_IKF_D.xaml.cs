@@ -702,6 +702,7 @@ namespace WpfApplication1
             string text = "";
             string[] times = new string[300];
             int c = 0;
+            int key = 0;
 
 
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
@@ -714,11 +715,11 @@ namespace WpfApplication1
                 IniFile MyIni = new IniFile(openFileDialog1.FileName);
 
 
-                // Sections are read as "0", "1", "2" and so on, and reading stops at the first
-                // section with no W11 key.
-                while (MyIni.ReadDefault(Convert.ToString(c), "W11", "noVal") != "noVal")
+                // The keys "0", "1", "2" and so on of [W11] are read until one is missing. They
+                // have their own counter, so with the origin point in front key 0 goes to slot 1.
+                while (MyIni.ReadDefault(Convert.ToString(key), "W11", "noVal") != "noVal")
                 {
-                    text = MyIni.ReadDefault(Convert.ToString(c), "W11", "noVal");
+                    text = MyIni.ReadDefault(Convert.ToString(key), "W11", "noVal");
                     times[c] = text;
 
 
@@ -741,6 +742,7 @@ namespace WpfApplication1
                     ArrayIst[c] = Math.Round(Convert.ToDouble(words[4].Replace(".", ",")), 6);
 
                     c++;
+                    key++;
                 }
                 // The extra last point repeats the final Istwert step. For example, Ist 9.98 and
                 // 19.97 with Soll 20 give a step of 9.99, so the new point is Soll 29.99 and Ist

@@ -1790,7 +1790,7 @@ namespace WpfApplication1
         {
             double wert = 0;
             wert = Convert.ToDouble(cbInterpolationsrateX1.Text);
-            MFP2.SetCommand(String.Format("IPIPR{0}",wert));
+            MFP2.SetCommand(String.Format("IPIPR,{0}",wert));
         }
 
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
