@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using System.Media;
 using System.Windows.Input;
 using System.Windows.Threading;
+using System.Globalization;
 using WpfApplication1;
 
 
@@ -563,6 +564,8 @@ namespace WpfApplication1
 
                 else
                 {
+                    ReadTimer.Stop();
+                    Mouse.OverrideCursor = null;
                     MessageBox.Show(Language.msgBNoDev[LanguageFlag]);
                 }
 
@@ -575,12 +578,19 @@ namespace WpfApplication1
 
             else
             {
+                ReadTimer.Stop();
+                Mouse.OverrideCursor = null;
                 MessageBox.Show(Language.msgBNoDev[LanguageFlag]);
             }
         }
 
         private void btnEnable_Click(object sender, RoutedEventArgs e)
         {
+            if (Device == null)
+            {
+                MessageBox.Show(Language.msgBNoDev[LanguageFlag]);
+                return;
+            }
             this.readCh();
             Device.SetCommand("spk1" + "," + _ch.ToString());
             ReadCorrStatus();
@@ -639,15 +649,15 @@ namespace WpfApplication1
 
                         // A file that does not start at zero gets a 0 / 0 point in front, so its
                         // rows shift up by one.
-                        if ((j == 0) && (Math.Round(Convert.ToDouble(wcx[4].Replace(".", ",")), 6) > 0))
+                        if ((j == 0) && (Math.Round(Convert.ToDouble(wcx[4].Replace(",", "."), CultureInfo.InvariantCulture), 6) > 0))
                         {
                             ArraySoll[j] = 0;
                             ArrayIst[j] = 0;
                             j = j + 1;
                         }
 
-                        ArraySoll[j] = Math.Round(Convert.ToDouble(wcx[5].Replace(".", ",")), 6);
-                        ArrayIst[j] = Math.Round(Convert.ToDouble(wcx[4].Replace(".", ",")), 6);
+                        ArraySoll[j] = Math.Round(Convert.ToDouble(wcx[5].Replace(",", "."), CultureInfo.InvariantCulture), 6);
+                        ArrayIst[j] = Math.Round(Convert.ToDouble(wcx[4].Replace(",", "."), CultureInfo.InvariantCulture), 6);
                         j = j + 1;
                         key = key + 1;
                     }
@@ -655,6 +665,10 @@ namespace WpfApplication1
                     // Adds one point past the end by repeating the last Istwert step on both
                     // values. Sollwerte 10 and 20 with Istwerte 9.9 and 19.8 give Sollwert 29.9
                     // and Istwert 29.7. There must be at least two points before it.
+                    if (j < 2)
+                    {
+                        return;
+                    }
                     ArraySoll[j] = ArrayIst[j - 1] - ArrayIst[j - 2] + ArraySoll[j - 1];
                     ArrayIst[j] = ArrayIst[j - 1] - ArrayIst[j - 2] + ArrayIst[j - 1];
 
@@ -706,13 +720,13 @@ namespace WpfApplication1
                     {
                         // Decimal commas become dots for the device string. The coefficient is the
                         // one stored for the point, either calculated or read.
-                        strSend = "spt" + "," + _ch.ToString() + "," + Convert.ToString(i) + "," + String.Format("{0:N6}", ArrayCoeff[i]).Replace(",", ".") + "," + String.Format("{0:N5}", ArraySoll[i]).Replace(",", ".") + "," + String.Format("{0:N5}", ArrayIst[i]).Replace(",", ".");
+                        strSend = "spt" + "," + _ch.ToString() + "," + Convert.ToString(i) + "," + String.Format("{0:F6}", ArrayCoeff[i]).Replace(",", ".") + "," + String.Format("{0:F5}", ArraySoll[i]).Replace(",", ".") + "," + String.Format("{0:F5}", ArrayIst[i]).Replace(",", ".");
                     }
                     else if (i == Masternum)
                     {
                         // The last real point always goes out with coefficient 1, matching
                         // calcCorrTable.
-                        strSend = "spt" + "," + _ch.ToString() + "," + Convert.ToString(i) + "," + "1.000000" + "," + String.Format("{0:N5}", ArraySoll[i]).Replace(",", ".") + "," + String.Format("{0:N5}", ArrayIst[i]).Replace(",", ".");
+                        strSend = "spt" + "," + _ch.ToString() + "," + Convert.ToString(i) + "," + "1.000000" + "," + String.Format("{0:F5}", ArraySoll[i]).Replace(",", ".") + "," + String.Format("{0:F5}", ArrayIst[i]).Replace(",", ".");
                     }
                     else
                     {
