@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
@@ -270,7 +271,7 @@ namespace WpfApplication1
                 }
 
                 //Faktor
-                ChannelA.coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", ","));
+                ChannelA.coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                 tbCoeffChA.Text = Convert.ToString(ChannelA.coeff);
 
                 //Phasekorrektur sekunder
@@ -316,7 +317,7 @@ namespace WpfApplication1
                 }
 
                 //Faktor
-                ChannelB.coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", ","));
+                ChannelB.coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                 tbCoeffChB.Text = Convert.ToString(ChannelB.coeff);
 
                 //Phasekorrektur sekunder
@@ -429,9 +430,17 @@ namespace WpfApplication1
         private void btnSendParamChA_Click_1(object sender, RoutedEventArgs e)
         {
             // saveToChA runs first so that ChannelA holds the typed values. Text that does not
-            // convert throws there, before anything is sent, and the exception leaves this handler
-            // because there is no try.
-            saveToChA();
+            // convert throws there, before anything is sent; the handler then shows msgBError and
+            // returns.
+            try
+            {
+                saveToChA();
+            }
+            catch
+            {
+                MessageBox.Show(Language.msgBError[LanguageFlag]);
+                return;
+            }
 
             // Saving becomes possible only after a send; btnSaveParamChA_Click disables it again.
             btnSaveParamChA.Opacity = 100d;
@@ -439,7 +448,7 @@ namespace WpfApplication1
 
             //Tastertyp setzen
             Int16 actualChA = Convert.ToInt16(Device.GetSettings("DTT,0,?"));
-            Int16 soll = Convert.ToInt16(ChannelA.Tastertyp);
+            Int16 soll = Convert.ToInt16(ChannelA.Tastertyp == _Tastertyp.Dallavel ? 2 : ChannelA.Tastertyp == _Tastertyp.Mahr ? 1 : (int)ChannelA.Tastertyp);
             // DTT is written only when the two compared numbers differ.
             if (actualChA != soll)
             {
@@ -646,7 +655,7 @@ namespace WpfApplication1
             try
             {
                 //alten Coeff Wert der Tastertypdefault lesen 
-                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", ","));
+                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 
                 //Absolutwert positiv delta
                 double dev1 = Math.Abs(ISTvalue - ISTvalued);
@@ -707,7 +716,7 @@ namespace WpfApplication1
             try
             {
                 //alten Coeff Wert der Tastertyp lesen 
-                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", ","));
+                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,0,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 
                 //Absolutwert positiv delta
                 double dev1 = Math.Abs(ISTvalue - ISTvalued);
@@ -765,13 +774,21 @@ namespace WpfApplication1
         /// </summary>
         private void btnSendParamChB_Click(object sender, RoutedEventArgs e)
         {
-            saveToChB();
+            try
+            {
+                saveToChB();
+            }
+            catch
+            {
+                MessageBox.Show(Language.msgBError[LanguageFlag]);
+                return;
+            }
             btnSaveParamChB.Opacity = 100d;
             btnSaveParamChB.IsEnabled = true;
 
             //Tastertyp setzen
             Int16 actualChA = Convert.ToInt16(Device.GetSettings("DTT,1,?"));
-            Int16 soll = Convert.ToInt16(ChannelB.Tastertyp);
+            Int16 soll = Convert.ToInt16(ChannelB.Tastertyp == _Tastertyp.Dallavel ? 2 : ChannelB.Tastertyp == _Tastertyp.Mahr ? 1 : (int)ChannelB.Tastertyp);
             if (actualChA != soll)
             {
                 switch (ChannelB.Tastertyp)
@@ -933,7 +950,7 @@ namespace WpfApplication1
             try
             {
                 //alten Coeff Wert der Tastertyp lesen 
-                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", ","));
+                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 
                 //Absolutwert positiv delta
                 double dev1 = Math.Abs(ISTvalue - ISTvalued);
@@ -991,7 +1008,7 @@ namespace WpfApplication1
             try
             {
                 //alten Coeff Wert der Tastertyp lesen 
-                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", ","));
+                double Coeff = Convert.ToDouble(Device.GetSettings("DTF,1,?").Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
 
                 //Absolutwert positiv delta
                 double dev1 = Math.Abs(ISTvalue - ISTvalued);
