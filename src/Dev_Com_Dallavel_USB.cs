@@ -141,9 +141,12 @@ namespace WpfApplication1
         /// </summary>
         private void Com_dispatcherTimer_Tick(object sender, EventArgs e)
         {
-            if (_ReceiveQueue.Count > 0)
+            lock (_ReceiveQueue)
             {
-                CMD_Parser(_ReceiveQueue.Dequeue());
+                if (_ReceiveQueue.Count > 0)
+                {
+                    CMD_Parser(_ReceiveQueue.Dequeue());
+                }
             }
 
         }
@@ -251,11 +254,14 @@ namespace WpfApplication1
                         Thread.Sleep(1);
                         break;
                     case workerstate.give:
-                        _ReceiveQueue.Enqueue(logmessage);
+                        lock (_ReceiveQueue)
+                        {
+                            _ReceiveQueue.Enqueue(logmessage);
+                        }
                         logmessage = "";
                         if (Dallavel_USB_VCP.BytesToRead == 0)
                         {
-                            state = workerstate.send;
+                            state = workerstate.idle;
                         }
                         if (Dallavel_USB_VCP.BytesToRead >= 1)
                         {
@@ -263,10 +269,10 @@ namespace WpfApplication1
                         }
                         break;
                     case workerstate.send:
-                        // The poll "?" is queued behind any pending command, and send() takes the
-                        // oldest entry. A queued "ID?" therefore goes out first, and the "?" waits
-                        // for a later pass.
-                        SetCommand("?");
+                        // The poll "?" is queued only when no command is pending, and send() takes
+                        // the oldest entry. A queued "ID?" therefore goes out first, and the poll
+                        // follows on a later pass.
+                        if (_SendQueue.Count == 0) SetCommand("?");
                         send();
                         state = workerstate.idle;
                         break;
@@ -424,15 +430,15 @@ namespace WpfApplication1
             // one port was found.
             if (Open(true, "COM1") == 1 && comports.Count > 1)
             {
-                for (int i = 0; i < comports.Count; i++)
+                for (int i = 1; i < comports.Count; i++)
                 {
-                    if (Open(true, "COM1") != 0 && comports[i] != null)
+                    if (comports[i] != null)
                     {
                         comport = comports[i];
                         SetDevPort(comport);
+                        if (Open(true, "COM1") == 0)
+                        { break; }
                     }
-                    else
-                    { break; }
                 }
             }
         }
@@ -444,6 +450,11 @@ namespace WpfApplication1
             {
                 try
                 {
+                    if (worker.IsBusy)
+                    {
+                        worker.CancelAsync();
+                        while (worker.IsBusy) this.DoEvents();
+                    }
                     Dallavel_USB_VCP.PortName = _DevPort_Dallavel_USB;
                     Dallavel_USB_VCP.DataBits = 8;
                     Dallavel_USB_VCP.BaudRate = 9600;
