@@ -57,6 +57,7 @@ namespace WpfApplication1
         /// any partial frame for later.
         /// </summary>
         public string _sReceive;
+        private readonly object _sReceiveLock = new object();
         public int apt;
         public int lastCMD;
         public string ConfValue;
@@ -518,7 +519,8 @@ namespace WpfApplication1
                     // the UI thread between the two.
                     this.Close();
                     Thread.Sleep(500);
-                    this.Open();
+                    if (this.Open() != 0)
+                        this.TimeOut.Start();
                 }
                 else
                     this.Open();
@@ -538,6 +540,7 @@ namespace WpfApplication1
             int endChar = 10;
             if (this.PUx_VCP.IsOpen)
             {
+                lock (this._sReceiveLock)
                 while (((IEnumerable<char>)this._sReceive).Contains<char>((char)endChar) && ((IEnumerable<char>)this._sReceive).Contains<char>((char)startChar))
                 {
                     int startIndex = this._sReceive.IndexOf((char)startChar);
@@ -546,10 +549,15 @@ namespace WpfApplication1
                     // While a PU26 query is pending, a CR that comes before the '$' ends a frame
                     // that runs from the start of the buffer through that CR. This covers replies
                     // that arrive without a leading '$'.
-                    if (crIndex < startIndex && this.cmd_PU26.Active_cmd_PU26)
+                    if (crIndex >= 0 && crIndex < startIndex && this.cmd_PU26.Active_cmd_PU26)
                     {
                         startIndex = 0;
                         endIndex = crIndex;
+                    }
+                    if (endIndex < startIndex)
+                    {
+                        this._sReceive = this._sReceive.Remove(endIndex, 1);
+                        continue;
                     }
                     // The cut includes both delimiters, and any text before the '$' stays in the
                     // buffer. For example, 'xx$PRI,1.5\r\n' has start 2 and end 11, so the length
@@ -557,7 +565,8 @@ namespace WpfApplication1
                     string s = this._sReceive.Substring(startIndex, endIndex - startIndex + 1);
                     this._sReceive = this._sReceive.Remove(startIndex, endIndex - startIndex + 1);
                     Console.WriteLine(s);
-                    this.PUx__ReceiveQueue.Enqueue(s);
+                    lock (this.PUx__ReceiveQueue)
+                        this.PUx__ReceiveQueue.Enqueue(s);
                     this.Log_System(this.ComTextBox, s, "in:  ");
                 }
                 // Only one parse task runs at a time. Frames queued while it runs are taken by its
@@ -584,7 +593,12 @@ namespace WpfApplication1
             {
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.RealTime;
                 while (this.PUx__ReceiveQueue.Count > 0)
-                    this.CMD_Parser(this.PUx__ReceiveQueue.Dequeue());
+                {
+                    string frame;
+                    lock (this.PUx__ReceiveQueue)
+                        frame = this.PUx__ReceiveQueue.Dequeue();
+                    this.CMD_Parser(frame);
+                }
             }));
         }
 
@@ -670,7 +684,8 @@ namespace WpfApplication1
             do
                 str += Convert.ToChar(buffer[index]).ToString();
             while (++index < buffer.Length);
-            this._sReceive += str;
+            lock (this._sReceiveLock)
+                this._sReceive += str;
             Console.WriteLine(str);
         }
 
@@ -684,7 +699,12 @@ namespace WpfApplication1
             if (!this.PUx_VCP.IsOpen)
                 return;
             while (this.PUx__SendQueue.Count >= 10)
-                Thread.Sleep(20);
+            {
+                if (this.PUx_dispatcherTimer.Dispatcher.CheckAccess())
+                    DoEvents.Do();
+                else
+                    Thread.Sleep(20);
+            }
             lock (this.PUx__SendQueue)
                 this.PUx__SendQueue.Enqueue("$" + cmd + "*\r");
         }
@@ -1038,6 +1058,7 @@ namespace WpfApplication1
         public double RegBin(string cmd1)
         {
             double convertFromBase = 0.0;
+            this.PUx_SettingsMFP.Read = false;
             this.SetCommand("REGR,0x" + cmd1);
             this.apt = 0;
             this.WDT.Start();
@@ -1045,7 +1066,7 @@ namespace WpfApplication1
                 DoEvents.Do();
             this.WDT.Stop();
             if (this.apt <= 4)
-                Convert.ToString(Convert.ToInt64(this.PUx_SettingsMFP.Val, 16), 2);
+                convertFromBase = Convert.ToDouble(Convert.ToString(Convert.ToInt64(this.PUx_SettingsMFP.Val, 16), 2));
             return convertFromBase;
         }
 
@@ -1266,13 +1287,12 @@ namespace WpfApplication1
                         case "ipt":
                             if (Antwort[1] != "error")
                             {
-                                // Dots become commas and the text is parsed with the current
-                                // culture, which reads ',' as the decimal point only in cultures
-                                // such as de-DE. There, '0.125' gives 0.125.
+                                // The text is parsed with the invariant culture, which reads '.'
+                                // as the decimal point, so '0.125' gives 0.125 in any culture.
                                 this.PUx_AdjTable.Num = Convert.ToInt32(Antwort[1]);
-                                this.PUx_AdjTable.Coeff = Convert.ToDouble(Antwort[2].Replace(".", ","));
-                                this.PUx_AdjTable.Value = Convert.ToDouble(Antwort[3].Replace(".", ","));
-                                this.PUx_AdjTable.RealVal = Convert.ToDouble(Antwort[4].Replace(".", ","));
+                                this.PUx_AdjTable.Coeff = Convert.ToDouble(Antwort[2], (IFormatProvider)CultureInfo.InvariantCulture);
+                                this.PUx_AdjTable.Value = Convert.ToDouble(Antwort[3], (IFormatProvider)CultureInfo.InvariantCulture);
+                                this.PUx_AdjTable.RealVal = Convert.ToDouble(Antwort[4], (IFormatProvider)CultureInfo.InvariantCulture);
                                 this.PUx_AdjTable.Refresh = _RALVIDORConnect_State_PUx.Gelesen;
                             }
                             else
@@ -1281,8 +1301,8 @@ namespace WpfApplication1
                             }
                             break;
                         case "lin":
-                            // Uses the same dot-to-comma parsing as the adjustment table fields.
-                            this._Mess_PUx_Kanal[0].LinFact = Convert.ToDouble(Antwort[1].Replace(".", ","));
+                            // Uses the same invariant-culture parsing as the adjustment table fields.
+                            this._Mess_PUx_Kanal[0].LinFact = Convert.ToDouble(Antwort[1], (IFormatProvider)CultureInfo.InvariantCulture);
                             break;
                         // Move replies: 'a' is a limit stop (red), 'ok' a running move (green),
                         // and 'r' ready (white). 'error' leaves the label colour unchanged.
