@@ -91,6 +91,7 @@ namespace WpfApplication1
         private string _LastError;
         private ConcurrentQueue<string> _SendQueue;
         private Queue<string> _ReceiveQueue;
+        private readonly object _receiveLock = new object();
         Task RXtask;
 
 
@@ -1229,8 +1230,9 @@ namespace WpfApplication1
         /// <summary>
         /// Runs once a second. CMD_Parser sets ConState on every frame and this tick clears it at
         /// the end, so a full second without any frame shows "disconnected" and reopens the port.
-        /// The Close call stops this timer, and only a successful Open starts it again. The 500 ms
-        /// sleep and the ident wait both block the UI thread while they last.
+        /// The Close call stops this timer; a successful Open starts it again, and after a failed
+        /// Open this tick restarts it. The 500 ms sleep and the ident wait both block the UI thread
+        /// while they last.
         /// </summary>
         private void TimeOut_Tick(object sender, EventArgs e)
         {
@@ -1250,7 +1252,8 @@ namespace WpfApplication1
                 {
                     Close();
                     System.Threading.Thread.Sleep(500);
-                    Open();
+                    if (Open() != 0)
+                        TimeOut.Start();
                 }
                 else
                     Open();
@@ -1278,16 +1281,24 @@ namespace WpfApplication1
             {
                 // A frame runs from the first '$' to the first line feed, and both markers are
                 // kept. A frame whose line feed has not arrived yet stays in _sReceive until a
-                // later tick finds it complete. Text before the first '$' is not removed by the
-                // cut and stays in the buffer.
+                // later tick finds it complete. Text before the first '$' stays in the buffer
+                // unless a line feed lies in it, and then it is dropped.
+                lock (_receiveLock)
                 while (_sReceive.Contains((char)id_end) && _sReceive.Contains((char)id_start))
                 {
                     int _start = _sReceive.IndexOf((char)id_start);
                     int _end = _sReceive.IndexOf((char)id_end);
 
+                    if (_end < _start)
+                    {
+                        _sReceive = _sReceive.Remove(0, _start);
+                        continue;
+                    }
+
                     string  _rec = _sReceive.Substring(_start, _end - _start + 1);
                     _sReceive = _sReceive.Remove(_start, _end - _start + 1);
-                    _ReceiveQueue.Enqueue(_rec);
+                    lock (_ReceiveQueue)
+                        _ReceiveQueue.Enqueue(_rec);
                     Log_System(ComTextBox, _rec, "in:  ");
 
                 }
@@ -1372,8 +1383,17 @@ namespace WpfApplication1
             {
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.RealTime;
 
-                while (_ReceiveQueue.Count > 0)
-                    CMD_Parser(_ReceiveQueue.Dequeue());
+                string _frame;
+                while (true)
+                {
+                    lock (_ReceiveQueue)
+                    {
+                        if (_ReceiveQueue.Count == 0)
+                            break;
+                        _frame = _ReceiveQueue.Dequeue();
+                    }
+                    CMD_Parser(_frame);
+                }
             });
         }
 
@@ -1469,12 +1489,13 @@ namespace WpfApplication1
         /// Replies are cut from the buffer only by the send tick and parsed on a separate task. So
         /// this pumps the dispatcher 50 times with a 1 ms sleep each, and the real wait depends on
         /// the system timer resolution. Success means FWversion, set by an i? reply or a REGR
-        /// 0x0008 reply, has at least three dot-separated parts. The constructor's "0" has only one
-        /// part.
+        /// 0x0008 reply, has at least three dot-separated parts. It is reset to "0", which has only
+        /// one part, before the query.
         /// </summary>
         public bool Wait_COM_Ident()
         {
             bool ret = false;
+            DeviceInformation.FWversion = "0";
             SetCommand("i?");
             for (int i = 0; i < 50; i++)
             {
@@ -1592,7 +1613,8 @@ namespace WpfApplication1
                         i++;
                     }
                     while (i < r_buffer.Length);
-                    _sReceive += _sReceiving;
+                    lock (_receiveLock)
+                        _sReceive += _sReceiving;
                     Console.WriteLine(_sReceiving);
 
                 }
@@ -1609,13 +1631,17 @@ namespace WpfApplication1
         public void SetCommand(string cmd)
         {
             // Commands given while the port is closed are dropped without notice. While the queue
-            // holds MAXQUEUE (20) entries, the caller sleeps MAXQUEUE milliseconds per check. Only
+            // holds MAXQUEUE (20) entries, a caller on the UI thread pumps the dispatcher and any
+            // other caller sleeps MAXQUEUE milliseconds per check. Only
             // the send tick on the UI thread drains the queue, so this wait ends only while that
             // tick can run.
             if (VCP.IsOpen)
             {
                 while (_SendQueue.Count >= MAXQUEUE)
-                    Thread.Sleep(MAXQUEUE);
+                    if (Application.Current.Dispatcher.CheckAccess())
+                        DoEvents.Do();
+                    else
+                        Thread.Sleep(MAXQUEUE);
 
                 lock (_SendQueue)
                 {
@@ -1897,18 +1923,22 @@ namespace WpfApplication1
 
                     RegisterVal.Read = false;
                     SetCommand(cmd);
+                    apt = 0;
+                    WDT.Start();
 
-                    // This second wait has no timeout. It ends only when a reply for an address in
-                    // the HighByte or LowByte group arrives.
-                    while (RegisterVal.Read == false)
+                    // This second wait has the same timeout. It ends earlier when a reply for an
+                    // address in the HighByte or LowByte group arrives.
+                    while ((apt < maxapt) && (RegisterVal.Read == false))
                     {
                         DoEvents.Do();
                     }
+                    WDT.Stop();
 
                     // The two parts are stored by register address, not by the order of the
                     // requests. The 16 hex digits are read as the bit pattern of a double:
                     // "3FF00000" followed by "00000000" gives 0x3FF0000000000000, which is 1.0.
-                    ret = BitConverter.Int64BitsToDouble(Int64.Parse(RegisterVal.HighByte + RegisterVal.LowByte, System.Globalization.NumberStyles.HexNumber));
+                    if (RegisterVal.Read)
+                        ret = BitConverter.Int64BitsToDouble(Int64.Parse(RegisterVal.HighByte + RegisterVal.LowByte, System.Globalization.NumberStyles.HexNumber));
                 }
                 else
                 {
@@ -1951,8 +1981,8 @@ namespace WpfApplication1
 
 
             WDT.Stop();
-            if (apt <= maxapt)
-                System.Convert.ToString(Convert.ToInt64(SettingsMFP.Val, 16), 2);
+            if (apt < maxapt)
+                ret = System.Convert.ToDouble(System.Convert.ToString(Convert.ToInt64(SettingsMFP.Val, 16), 2), CultureInfo.InvariantCulture);
 
             return ret;
         }
@@ -2896,7 +2926,7 @@ namespace WpfApplication1
                                         // current culture, without the channel's math or unit.
                                         if (Antwort[5] != "error" && ChannelALabel != null)
                                             ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
-                                        if (Antwort[6] != "error" && ChannelALabel != null)
+                                        if (Antwort[6] != "error" && ChannelBLabel != null)
                                             ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
 
                                     }));
@@ -2922,7 +2952,7 @@ namespace WpfApplication1
                                     {
                                         if (Antwort[5] != "error" && ChannelALabel != null)
                                             ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
-                                        if (Antwort[6] != "error" && ChannelALabel != null)
+                                        if (Antwort[6] != "error" && ChannelBLabel != null)
                                             ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
 
                                     }));
@@ -2944,27 +2974,27 @@ namespace WpfApplication1
                                     Application.Current.Dispatcher.Invoke(new Action(() =>
                                     {
                                         if (Antwort[1] != "error")
-                                            Foot[0].Val = System.Convert.ToString(Kanal[0].lbMesswert.Content);
+                                            Foot[0].Val = System.Convert.ToString(Kanal[0].lbMesswert != null ? Kanal[0].lbMesswert.Content : null);
                                         else
                                             Foot[0].Val = "error";
                                         if (Antwort[2] != "error")
-                                            Foot[1].Val = System.Convert.ToString(Kanal[1].lbMesswert.Content);
+                                            Foot[1].Val = System.Convert.ToString(Kanal[1].lbMesswert != null ? Kanal[1].lbMesswert.Content : null);
                                         else
                                             Foot[1].Val = "error";
                                         if (Antwort[3] != "error")
-                                            Foot[2].Val = System.Convert.ToString(Kanal[2].lbMesswert.Content);
+                                            Foot[2].Val = System.Convert.ToString(Kanal[2].lbMesswert != null ? Kanal[2].lbMesswert.Content : null);
                                         else
                                             Foot[2].Val = "error";
                                         if (Antwort[4] != "error")
-                                            Foot[3].Val = System.Convert.ToString(Kanal[3].lbMesswert.Content);
+                                            Foot[3].Val = System.Convert.ToString(Kanal[3].lbMesswert != null ? Kanal[3].lbMesswert.Content : null);
                                         else
                                             Foot[3].Val = "error";
                                         if (Antwort[5] != "error")
-                                            Foot[4].Val = System.Convert.ToString(Kanal[4].lbMesswert.Content);
+                                            Foot[4].Val = System.Convert.ToString(Kanal[4].lbMesswert != null ? Kanal[4].lbMesswert.Content : null);
                                         else
                                             Foot[4].Val = "error";
                                         if (Antwort[6] != "error")
-                                            Foot[5].Val = System.Convert.ToString(Kanal[5].lbMesswert.Content);
+                                            Foot[5].Val = System.Convert.ToString(Kanal[5].lbMesswert != null ? Kanal[5].lbMesswert.Content : null);
                                         else
                                             Foot[5].Val = "error";
                                     }));
@@ -2990,7 +3020,7 @@ namespace WpfApplication1
                                         default:
                                             Application.Current.Dispatcher.Invoke(new Action(() =>
                                             {
-                                                Foot[0].Val = System.Convert.ToString(Kanal[4].lbMesswert.Content);
+                                                Foot[0].Val = System.Convert.ToString(Kanal[4].lbMesswert != null ? Kanal[4].lbMesswert.Content : null);
                                             }));
                                             // Val is written synchronously before newVal is
                                             // raised, so a reader that sees newVal finds the
@@ -3015,7 +3045,7 @@ namespace WpfApplication1
                                 {
                                     if (Antwort[5] != "error" && ChannelALabel != null)
                                         ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
-                                    if (Antwort[6] != "error" && ChannelALabel != null)
+                                    if (Antwort[6] != "error" && ChannelBLabel != null)
                                         ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
 
                                 }));
@@ -3313,16 +3343,25 @@ namespace WpfApplication1
                                 TRG_CFG.TRGStatus = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
                                 break;
                             case (0x0150):
-                                L1_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                Application.Current.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    L1_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                }));
                                 break;
                             case (0x0180):
-                                L2_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                Application.Current.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    L2_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                }));
                                 break;
                             case (0x0070):
                                 System.Convert.ToUInt32(Antwort[2], 16);
                                 break;
                             case (0x0920):
-                                TRG_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                Application.Current.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    TRG_Status.Status = UInt32.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                }));
                                 break;
                             case (0x0990):
 
@@ -3380,7 +3419,10 @@ namespace WpfApplication1
 
                     // Mnemonics not listed here only set _LastError.
                     default: _LastError = "unknown cmd";
-                        Log_System(SystemTextBox, _LastError, "\r");
+                        Application.Current.Dispatcher.Invoke(new Action(() =>
+                        {
+                            Log_System(SystemTextBox, _LastError, "\r");
+                        }));
                         break;
                 }
             }
