@@ -222,6 +222,7 @@ namespace WpfApplication1
 
         private string _lastcmd = "";
         public string _sReceive = "";
+        private readonly object _sReceiveLock = new object();
         public Dev_Com_RALVIDOR_MC._TRG_REG_Status TRG_Status = new Dev_Com_RALVIDOR_MC._TRG_REG_Status();
         public Dev_Com_RALVIDOR_MC._IND_ADC_x_Status ADC_A_Status = new Dev_Com_RALVIDOR_MC._IND_ADC_x_Status();
         public Dev_Com_RALVIDOR_MC._IND_ADC_x_Status ADC_B_Status = new Dev_Com_RALVIDOR_MC._IND_ADC_x_Status();
@@ -627,6 +628,7 @@ namespace WpfApplication1
         public bool Wait_COM_Ident()
         {
             bool res = false;
+            DeviceInformation.FWversion = "";
             SetCommand("i?");
             for (int timeout = 0; timeout < 50; timeout++)
             {
@@ -882,16 +884,17 @@ namespace WpfApplication1
                 if (DeviceInformation.lbConState != null) { DeviceInformation.lbConState.Background = (Brush)_inactive; }
                 if (DeviceInformation.lbConStateText != null) { DeviceInformation.lbConStateText.Content = "disconnected"; }
 
-                // In this branch Close has already stopped this timer, so it runs again only if
-                // Open passes the ident. In the other branch the timer keeps running, and Open is
-                // tried every second.
+                // In this branch Close has already stopped this timer, so it is started again
+                // when Open fails. In the other branch the timer keeps running, and Open is tried
+                // every second.
                 if (IsOpen() == 1)
                 {
                     Close();
                     // Blocks the dispatcher thread for half a second between closing and
                     // reopening.
                     Thread.Sleep(500);
-                    Open();
+                    if (Open() != 0)
+                        TimeOut.Start();
                 }
                 else
                 {
@@ -920,14 +923,26 @@ namespace WpfApplication1
                 // stays in the frame, and Check_Checksum ignores it. Text without both characters
                 // stays in _sReceive until the rest arrives. Example: "$i?*56\r\n$PR" yields
                 // "$i?*56\r\n" and leaves "$PR".
-                while (this._sReceive.Contains((char)checksum) && this._sReceive.Contains((char)eof))
+                lock (_sReceiveLock)
                 {
-                    int e_eof = this._sReceive.IndexOf((char)eof);
-                    int e_checksum = this._sReceive.IndexOf((char)checksum);
-                    var _sbuffer = this._sReceive.Substring(e_eof, e_checksum - e_eof + 1);
-                    this._sReceive = this._sReceive.Remove(e_eof, e_checksum - e_eof + 1);
-                    this._ReceiveQueue.Enqueue(_sbuffer);
-                    Log_System(ReceiveTextBox, _sbuffer);
+                    while (this._sReceive.Contains((char)checksum) && this._sReceive.Contains((char)eof))
+                    {
+                        int e_eof = this._sReceive.IndexOf((char)eof);
+                        int e_checksum = this._sReceive.IndexOf((char)checksum);
+                        // Text before the first '$' that holds an LF is no frame and is dropped.
+                        if (e_checksum < e_eof)
+                        {
+                            this._sReceive = this._sReceive.Remove(0, e_eof);
+                            continue;
+                        }
+                        var _sbuffer = this._sReceive.Substring(e_eof, e_checksum - e_eof + 1);
+                        this._sReceive = this._sReceive.Remove(e_eof, e_checksum - e_eof + 1);
+                        lock (_ReceiveQueue)
+                        {
+                            this._ReceiveQueue.Enqueue(_sbuffer);
+                        }
+                        Log_System(ReceiveTextBox, _sbuffer);
+                    }
                 }
                 // Only one parse task runs at a time. Frames queued while it runs are drained by
                 // that task or by the next one started here.
@@ -965,9 +980,15 @@ namespace WpfApplication1
                 // PriorityClass applies to the whole process, not only this task, and is set again
                 // on every run.
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.RealTime;
-                while (_ReceiveQueue.Count > 0)
+                while (true)
                 {
-                    CMD_Parser(_ReceiveQueue.Dequeue());
+                    string frame;
+                    lock (_ReceiveQueue)
+                    {
+                        if (_ReceiveQueue.Count == 0) { break; }
+                        frame = _ReceiveQueue.Dequeue();
+                    }
+                    CMD_Parser(frame);
                 }
             });
         }
@@ -1058,7 +1079,10 @@ namespace WpfApplication1
                         str += Convert.ToChar(buf[i]).ToString();
                         i++;
                     } while (i < buf.Length);
-                    _sReceive += str;
+                    lock (_sReceiveLock)
+                    {
+                        _sReceive += str;
+                    }
                     
                     Console.WriteLine(str);
                 }
@@ -1192,9 +1216,9 @@ namespace WpfApplication1
         
         /// <summary>
         /// Queues a raw command text, which GetMesswert frames later. The command is dropped
-        /// without notice when the port is closed. While 20 commands are queued, this sleeps in 20
-        /// ms steps. The queue shrinks by one frame per send(), which runs on the dispatcher
-        /// thread.
+        /// without notice when the port is closed. While 20 commands are queued, this pumps the
+        /// dispatcher on its thread and sleeps in 20 ms steps elsewhere. The queue shrinks by one
+        /// frame per send(), which runs on the dispatcher thread.
         /// </summary>
         public void SetCommand(string cmd)
         {
@@ -1202,7 +1226,10 @@ namespace WpfApplication1
             {
                 while (_SendQueue.Count >= MAXQUEUE)
                 {
-                    Thread.Sleep(MAXQUEUE);
+                    if (Application.Current.Dispatcher.CheckAccess())
+                        DoEvents.Do();
+                    else
+                        Thread.Sleep(MAXQUEUE);
                 }
                 lock (_SendQueue)
                 {
@@ -1720,7 +1747,7 @@ namespace WpfApplication1
         /// Reads a register as a floating-point value. High and Low are hex addresses given without
         /// "0x". With Low empty, the High register is read as a 32-bit float. With Low given, High
         /// and then Low are joined as the upper and lower halves of a 64-bit double. Returns 0 when
-        /// the first read times out after 6 WDT ticks, about 1.2 s. The wait pumps the dispatcher,
+        /// either read times out after 6 WDT ticks, about 1.2 s. The wait pumps the dispatcher,
         /// so other handlers run meanwhile.
         /// </summary>
         public double RegCoord(string High, string Low)
@@ -1750,16 +1777,22 @@ namespace WpfApplication1
                     Register = "REGR,0x" + Low;
                     RegisterVal.Read = false;
                     SetCommand(Register);
-                    // This second wait has no apt limit; it ends only when a LowByte or HighByte
+                    apt = 0;
+                    WDT.Start();
+                    // This second wait has the same apt limit; it ends when a LowByte or HighByte
                     // reply sets RegisterVal.Read again.
-                    while (RegisterVal.Read == false)
+                    while (apt < Timeout && RegisterVal.Read == false)
                     {
                         DoEvents.Do();
                     }
-                    // Example: HighByte "3FF00000" and LowByte "00000000" give the bits
-                    // 0x3FF0000000000000, which is 1.0.
-                    Reg = UInt64.Parse(RegisterVal.HighByte + RegisterVal.LowByte, NumberStyles.HexNumber);
-                    TempValue = BitConverter.Int64BitsToDouble((long)Reg);
+                    WDT.Stop();
+                    if (apt < Timeout)
+                    {
+                        // Example: HighByte "3FF00000" and LowByte "00000000" give the bits
+                        // 0x3FF0000000000000, which is 1.0.
+                        Reg = UInt64.Parse(RegisterVal.HighByte + RegisterVal.LowByte, NumberStyles.HexNumber);
+                        TempValue = BitConverter.Int64BitsToDouble((long)Reg);
+                    }
                 }
                 else
                 {
@@ -2676,9 +2709,9 @@ namespace WpfApplication1
                         {
                             AdjTable.Ch = Convert.ToInt32(Antwort[1]);
                             AdjTable.Num = Convert.ToInt32(Antwort[2]);
-                            AdjTable.Coeff = Convert.ToDouble(Antwort[3].Replace(".", ","));
-                            AdjTable.Value = Convert.ToDouble(Antwort[4].Replace(".", ","));
-                            AdjTable.RealVal = Convert.ToDouble(Antwort[5].Replace(".", ","));
+                            AdjTable.Coeff = Convert.ToDouble(Antwort[3], CultureInfo.InvariantCulture);
+                            AdjTable.Value = Convert.ToDouble(Antwort[4], CultureInfo.InvariantCulture);
+                            AdjTable.RealVal = Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture);
                             AdjTable.Refresh = _RALVIDORConnect_State.Gelesen;
                         }
                         else
@@ -2710,16 +2743,16 @@ namespace WpfApplication1
                             }
                             else
                             {
+                                // The error register for channel 0 (ErrReg_X1) is requested
+                                // once per run of errors. Kanal[0].Error blocks repeats until
+                                // a good reading clears it. Until the reply arrives, the label
+                                // shows the previous Errorcode.
+                                if ((Kanal[0].lbMesswert != null) && (Kanal[0].Error != true))
+                                {
+                                    SetCommand("REGR,0x800");
+                                    Kanal[0].Error = true;
+                                }
                                 Application.Current.Dispatcher.Invoke(new System.Action(() => {
-                                    // The error register for channel 0 (ErrReg_X1) is requested
-                                    // once per run of errors. Kanal[0].Error blocks repeats until
-                                    // a good reading clears it. Until the reply arrives, the label
-                                    // shows the previous Errorcode.
-                                    if ((Kanal[0].lbMesswert != null) && (Kanal[0].Error != true))
-                                    {
-                                        SetCommand("REGR,0x800");
-                                        Kanal[0].Error = true;
-                                    }
                                     // Error code "99" is shown as "Reference" instead of an error
                                     // number.
                                     if ((Kanal[0].lbMesswert != null) && (Kanal[0].Errorcode != "99"))
@@ -2740,12 +2773,12 @@ namespace WpfApplication1
                             }
                             else
                             {
+                                if ((Kanal[1].lbMesswert != null) && (Kanal[1].Error != true))
+                                {
+                                    SetCommand("REGR,0x828");
+                                    Kanal[1].Error = true;
+                                }
                                 Application.Current.Dispatcher.Invoke(new System.Action(() => {
-                                    if ((Kanal[1].lbMesswert != null) && (Kanal[1].Error != true))
-                                    {
-                                        SetCommand("REGR,0x828");
-                                        Kanal[1].Error = true;
-                                    }
                                     if ((Kanal[1].lbMesswert != null) && (Kanal[1].Errorcode != "99"))
                                     {
                                         Kanal[1].lbMesswert.Content = "error " + Kanal[1].Errorcode;
@@ -2783,7 +2816,7 @@ namespace WpfApplication1
                                         // current culture's decimal sign.
                                         ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
-                                    if ((Antwort[6] != "error") && (ChannelALabel != null))
+                                    if ((Antwort[6] != "error") && (ChannelBLabel != null))
                                     {
                                         ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
@@ -2801,7 +2834,7 @@ namespace WpfApplication1
                                     {
                                         ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
-                                    if ((Antwort[6] != "error") && (ChannelALabel != null))
+                                    if ((Antwort[6] != "error") && (ChannelBLabel != null))
                                     {
                                         ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
@@ -2824,17 +2857,17 @@ namespace WpfApplication1
                                     case "1":                                        
                                         Foot[0].newVal = true;
                                         Application.Current.Dispatcher.Invoke(new System.Action(() => {
-                                           if (Antwort[1] != "error") { Foot[0].Val = Convert.ToString(Kanal[0].lbMesswert.Content); }
+                                           if (Antwort[1] != "error") { Foot[0].Val = Convert.ToString(Kanal[0].lbMesswert != null ? Kanal[0].lbMesswert.Content : null); }
                                            else { Foot[0].Val = "error"; }
-                                           if (Antwort[2] != "error") { Foot[1].Val = Convert.ToString(Kanal[1].lbMesswert.Content); }
+                                           if (Antwort[2] != "error") { Foot[1].Val = Convert.ToString(Kanal[1].lbMesswert != null ? Kanal[1].lbMesswert.Content : null); }
                                            else { Foot[1].Val = "error"; }
-                                           if (Antwort[3] != "error") { Foot[2].Val = Convert.ToString(Kanal[2].lbMesswert.Content); }
+                                           if (Antwort[3] != "error") { Foot[2].Val = Convert.ToString(Kanal[2].lbMesswert != null ? Kanal[2].lbMesswert.Content : null); }
                                            else { Foot[2].Val = "error"; }
-                                           if (Antwort[4] != "error") { Foot[3].Val = Convert.ToString(Kanal[3].lbMesswert.Content); }
+                                           if (Antwort[4] != "error") { Foot[3].Val = Convert.ToString(Kanal[3].lbMesswert != null ? Kanal[3].lbMesswert.Content : null); }
                                            else { Foot[3].Val = "error"; }
-                                           if (Antwort[5] != "error") { Foot[4].Val = Convert.ToString(Kanal[4].lbMesswert.Content); }
+                                           if (Antwort[5] != "error") { Foot[4].Val = Convert.ToString(Kanal[4].lbMesswert != null ? Kanal[4].lbMesswert.Content : null); }
                                            else { Foot[4].Val = "error"; }
-                                           if (Antwort[6] != "error") { Foot[5].Val = Convert.ToString(Kanal[5].lbMesswert.Content); }
+                                           if (Antwort[6] != "error") { Foot[5].Val = Convert.ToString(Kanal[5].lbMesswert != null ? Kanal[5].lbMesswert.Content : null); }
                                            else { Foot[5].Val = "error"; }
                                     }));
                                         break;
@@ -2858,7 +2891,7 @@ namespace WpfApplication1
                                     DisplayValue(4, Antwort[1]);
                                     if (Antwort[2] != "0")
                                     {
-                                        Application.Current.Dispatcher.Invoke(new System.Action(() => { Foot[0].Val = Convert.ToString(Kanal[4].lbMesswert.Content); }));
+                                        Application.Current.Dispatcher.Invoke(new System.Action(() => { Foot[0].Val = Convert.ToString(Kanal[4].lbMesswert != null ? Kanal[4].lbMesswert.Content : null); }));
                                         Foot[0].newVal = true;
                                     }
                                 }
@@ -2874,7 +2907,7 @@ namespace WpfApplication1
                                     {
                                         ChannelALabel.Content = Math.Round(Convert.ToDouble(Antwort[5], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
-                                    if ((Antwort[6] != "error") && (ChannelALabel != null))
+                                    if ((Antwort[6] != "error") && (ChannelBLabel != null))
                                     {
                                         ChannelBLabel.Content = Math.Round(Convert.ToDouble(Antwort[6], CultureInfo.InvariantCulture), 5).ToString("###0.00000", CultureInfo.CurrentCulture);
                                     }
