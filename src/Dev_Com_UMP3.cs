@@ -367,7 +367,7 @@ namespace WpfApplication1
                         }
                         else
                         {
-                            state = workerstate.read_ch1;
+                            state = workerstate.send_ch1;
                         }
                         break;
                     case workerstate.wait_com:
