@@ -124,6 +124,7 @@ namespace WpfApplication1
 			try
 			{
 				xPorts = ComPortNames("0483", "374B");
+				xPorts = xPorts.Where(p => p != null && SerialPort.GetPortNames().Contains(p)).ToList();
 				if (xPorts.Count > 0)
 				{
 					// The registry can still hold entries for devices that are not attached, so
