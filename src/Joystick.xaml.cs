@@ -127,7 +127,7 @@ namespace WpfApplication1
                 {
                     rectRight.Fill = aBrush_Green;
                 }
-                if (Device.TRG_Status.TRG_BUT_LEFT == true)
+                if (Device.TRG_Status.TRG_BUT_RIGHT == true)
                 {
                     rectRight.Stroke = aBrush_Red;
                 }
