@@ -744,7 +744,8 @@ namespace WpfApplication1
             {
             }
 
-            Excel1.WriteData(ExcelValues, ValidExcel, ExcelNames);
+            if (Excel1 != null)
+                Excel1.WriteData(ExcelValues, ValidExcel, ExcelNames);
         }
 
         #region Joystick
@@ -757,27 +758,27 @@ namespace WpfApplication1
         {
             // Each of the four values is sent only if it lies between 0 and 255. For example, 300
             // is dropped while the others still go out, and 128 for the minimum sends "e50,0,128".
-            // Text that is not a whole number in the Int16 range throws in Convert.ToInt16 and
-            // ends the method, so the remaining values and the closing "es,0" are not sent.
+            // Text that is not a whole number in the Int16 range is dropped like an out-of-range
+            // value, and the remaining values and the closing "es,0" are still sent.
             int TempVal = 0;
 
             //if channel 1
-            TempVal = Convert.ToInt16(tbJoyMin.Text);
+            TempVal = ParseJoyVal(tbJoyMin.Text);
             if ((TempVal >= 0) && (TempVal <= 255))
             {
                 RALVIDOR_Motion.SetCommand(string.Format("e50,{0},{1}", 0, TempVal));                //schreibt in den FPGA
             }
-            TempVal = Convert.ToInt16(tbJoyMax.Text);
+            TempVal = ParseJoyVal(tbJoyMax.Text);
             if ((TempVal >= 0) && (TempVal <= 255))
             {
                 RALVIDOR_Motion.SetCommand(string.Format("e51,{0},{1}", 0, TempVal));                //schreibt in den FPGA
             }
-            TempVal = Convert.ToInt16(tbJoyNeu.Text);
+            TempVal = ParseJoyVal(tbJoyNeu.Text);
             if ((TempVal >= 0) && (TempVal <= 255))
             {
                 RALVIDOR_Motion.SetCommand(string.Format("e52,{0},{1}", 0, TempVal));                //schreibt in den FPGA
             }
-            TempVal = Convert.ToInt16(tbJoyHys.Text);
+            TempVal = ParseJoyVal(tbJoyHys.Text);
             if ((TempVal >= 0) && (TempVal <= 255))
             {
                 RALVIDOR_Motion.SetCommand(string.Format("e53,{0},{1}", 0, TempVal));                //schreibt in den FPGA
@@ -785,6 +786,12 @@ namespace WpfApplication1
 
             // Sent on every click, even when all four values were out of range.
             RALVIDOR_Motion.SetCommand(string.Format("es,{0}", 0));                                  //schreibt in den FPGA
+        }
+
+        private static int ParseJoyVal(string Text)
+        {
+            short Val;
+            return short.TryParse(Text, out Val) ? Val : -1;
         }
         #endregion
 
