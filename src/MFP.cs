@@ -710,36 +710,43 @@ namespace WpfApplication1
             }
             catch
             { }
-            Excel1.WriteData(aVal, aboValuesInUse, aLabel);
+            if (Excel1 != null) Excel1.WriteData(aVal, aboValuesInUse, aLabel);
         }
         /// <summary>
         /// Each of the four parameters (e50 min, e51 max, e52 neutral, e53 hysteresis) is sent only
-        /// if it lies in 0..255; out-of-range entries are skipped silently. Convert.ToInt16 throws
-        /// on non-numeric text.
+        /// if it lies in 0..255; out-of-range entries are skipped silently. Non-numeric text is
+        /// treated as out of range.
         /// </summary>
         private void btnSetJoystick_Click(object sender, RoutedEventArgs e)
         {
             int iVal = 0;
 
-            iVal = Convert.ToInt16(tbJoyMin.Text); // Min Val
+            iVal = ParseJoyVal(tbJoyMin.Text); // Min Val
             if (iVal >= 0 && iVal <= 255)
                 MFP2.SetCommand(String.Format("e50,{0},{1}", 0, iVal));
 
-            iVal = Convert.ToInt16(tbJoyMax.Text); // Max Val
+            iVal = ParseJoyVal(tbJoyMax.Text); // Max Val
             if (iVal >= 0 && iVal <= 255)
                 MFP2.SetCommand(String.Format("e51,{0},{1}", 0, iVal));
 
-            iVal = Convert.ToInt16(tbJoyNeu.Text); // NeutralVal
+            iVal = ParseJoyVal(tbJoyNeu.Text); // NeutralVal
             if (iVal >= 0 && iVal <= 255)
                 MFP2.SetCommand(String.Format("e52,{0},{1}", 0, iVal));
 
-            iVal = Convert.ToInt16(tbJoyHys.Text); // Hyterese
+            iVal = ParseJoyVal(tbJoyHys.Text); // Hyterese
             if (iVal >= 0 && iVal <= 255)
                 MFP2.SetCommand(String.Format("e53,{0},{1}", 0, iVal));
 
             // The flash write is sent every time, even if none of the four values passed the range
             // check.
             MFP2.SetCommand(String.Format("es,{0}", 0)); // Write Flash
+        }
+
+        private static int ParseJoyVal(string sText)
+        {
+            short sVal;
+            if (Int16.TryParse(sText, out sVal)) return sVal;
+            return -1;
         }
         /// <summary>
         /// Sets point value 2 for X1. The value is copied into the point-1 box as well, and TKState
