@@ -901,6 +901,7 @@ namespace WpfApplication1
             bool _returnVal = false;
             bool MFP2_found, BMG_found;
             
+            DeviceInformation.FWversion = "";
             SetCommand("i?");
             
             for (int i = 0; i < 50; i++)
@@ -1370,7 +1371,8 @@ namespace WpfApplication1
                     // Blocks the UI thread for half a second between closing and reopening the
                     // port.
                     Thread.Sleep(500);
-                    Open();
+                    if (Open() != 0)
+                        TimeOut.Start();
                 }
                 else
                 {
@@ -1387,6 +1389,7 @@ namespace WpfApplication1
         #region Com_Receive
         string _lastcmd = "";                       // letzter Send String zur Prüfung ob Response korrekt ist.
         public string _sReceive = "";               // Receive String zur Zwischenspeicherung aller ankommenden Daten
+        private readonly object _sReceiveLock = new object();
 
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
@@ -1399,6 +1402,7 @@ namespace WpfApplication1
             if (VCP.IsOpen)
             {
                 //CMD von Device empfangen und abspalten vom Rest
+                lock (_sReceiveLock)
                 while (_sReceive.Contains((char)eop) && _sReceive.Contains((char)sop))
                 {
                     // A frame runs from '$' to the first LF. Text ending in an LF that comes
@@ -1416,7 +1420,10 @@ namespace WpfApplication1
 
                     // The frame keeps its '$', checksum and line end; CMD_Parser checks and strips
                     // them.
-                    _ReceiveQueue.Enqueue(cmd);
+                    lock (_ReceiveQueue)
+                    {
+                        _ReceiveQueue.Enqueue(cmd);
+                    }
 
                     Log_System(ComTextBox, cmd, "in:  ");
 
@@ -1451,8 +1458,17 @@ namespace WpfApplication1
                 // starts.
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.RealTime;
 
-                while (_ReceiveQueue.Count > 0)
-                    CMD_Parser(_ReceiveQueue.Dequeue());
+                while (true)
+                {
+                    string frame;
+                    lock (_ReceiveQueue)
+                    {
+                        if (_ReceiveQueue.Count == 0)
+                            break;
+                        frame = _ReceiveQueue.Dequeue();
+                    }
+                    CMD_Parser(frame);
+                }
 
             });
         }
@@ -1554,7 +1570,10 @@ namespace WpfApplication1
                         i += 1;
                     } while (i < buffer.Length);
                     // Text collects here across events until a whole frame is present.
-                    _sReceive += str;
+                    lock (_sReceiveLock)
+                    {
+                        _sReceive += str;
+                    }
                     Console.WriteLine(str);
                 }
             }
@@ -1563,7 +1582,8 @@ namespace WpfApplication1
 
         #region CMD_Send
         /// <summary>
-        /// Blocks the caller in 20 ms steps while 10 or more commands wait. A command given while
+        /// Blocks the caller while 10 or more commands wait, pumping the dispatcher on the UI
+        /// thread and sleeping in 20 ms steps elsewhere. A command given while
         /// the port is closed is dropped.
         /// </summary>
         public void SetCommand(string cmd)
@@ -1571,7 +1591,12 @@ namespace WpfApplication1
             if (VCP.IsOpen)
             {
                 while (_SendQueue.Count >= MAXQUEUE)
-                    Thread.Sleep(20);
+                {
+                    if (dispatcherTimer.Dispatcher.CheckAccess())
+                        DoEvents.Do();
+                    else
+                        Thread.Sleep(20);
+                }
                 lock (_SendQueue)
                 {
                     _SendQueue.Enqueue(cmd);
@@ -1883,6 +1908,8 @@ namespace WpfApplication1
             double TempVal = 0;
             int TimeOut = 6;
 
+            SettingsMFP.Read = false;
+            SettingsMFP.Val = "";
             SetCommand("REGR,0x" + cmd1);
             apt = 0;
             this.WDT.Start();
@@ -1894,7 +1921,7 @@ namespace WpfApplication1
             }
             this.WDT.Stop();
 
-            if (apt <= TimeOut)
+            if ((this.SettingsMFP.Read) && (SettingsMFP.Val != ""))
             {
                 String strBinVal = Convert.ToString(Convert.ToInt64(SettingsMFP.Val, 16), 2);
             }
@@ -1981,11 +2008,14 @@ namespace WpfApplication1
                     // a single reply.
                     if (((Debug.DebugFlag) && (Antwort[0] == Debug.cmd)) || ((Debug.DebugFlag) && (Debug.RegFile)))
                     {
-                        if (ExtReceiveTextBox.Text.Length > 1000)
-                            ExtReceiveTextBox.Clear();
-                        ExtReceiveTextBox.Text += _recieve;
-                        ExtReceiveTextBox.SelectionStart = ExtReceiveTextBox.Text.Length;
-                        ExtReceiveTextBox.ScrollToEnd();
+                        Application.Current.Dispatcher.Invoke((Action)(() =>
+                        {
+                            if (ExtReceiveTextBox.Text.Length > 1000)
+                                ExtReceiveTextBox.Clear();
+                            ExtReceiveTextBox.Text += _recieve;
+                            ExtReceiveTextBox.SelectionStart = ExtReceiveTextBox.Text.Length;
+                            ExtReceiveTextBox.ScrollToEnd();
+                        }));
                         Debug.DebugFlag = false;
                     }
                     switch (Antwort[0])
@@ -2315,12 +2345,18 @@ namespace WpfApplication1
                                     break;
                                 case (uint)_RegAdr.TRG_Status: /*Adr 2336 ex. BUS.Trigger_STMFP*/
                                     // The setter repaints the attached trigger labels.
-                                    TRG_Status.Status = uint.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                    Application.Current.Dispatcher.Invoke((Action)(() =>
+                                    {
+                                        TRG_Status.Status = uint.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                    }));
                                     break;
                                 case (uint)_RegAdr.M1_Status:             /*Adr 2448*/
                                     // The setter repaints the attached limit-switch and emergency
                                     // labels.
-                                    MOT_Status[0].MxStatus = uint.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                    Application.Current.Dispatcher.Invoke((Action)(() =>
+                                    {
+                                        MOT_Status[0].MxStatus = uint.Parse(Antwort[2], System.Globalization.NumberStyles.HexNumber);
+                                    }));
                                     break;
                                 default: break;
                             }
@@ -2342,12 +2378,12 @@ namespace WpfApplication1
                         case "ipt":
                             if (Antwort[1] != "error")
                             {
-                                // Assumes a current culture whose decimal separator is the comma;
-                                // the dot in the reply is swapped for it before parsing.
+                                // The reply uses a dot decimal, so it is parsed with the invariant
+                                // culture.
                                 AdjTable.Num = Convert.ToInt32(Antwort[1]);
-                                AdjTable.Coeff = Convert.ToDouble(Antwort[2].Replace(".", ","));
-                                AdjTable.Value = Convert.ToDouble(Antwort[3].Replace(".", ","));
-                                AdjTable.RealVal = Convert.ToDouble(Antwort[4].Replace(".", ","));
+                                AdjTable.Coeff = Convert.ToDouble(Antwort[2], CultureInfo.InvariantCulture);
+                                AdjTable.Value = Convert.ToDouble(Antwort[3], CultureInfo.InvariantCulture);
+                                AdjTable.RealVal = Convert.ToDouble(Antwort[4], CultureInfo.InvariantCulture);
                                 AdjTable.Refresh = _RALVIDORConnect_State.Gelesen;
                                 
                             }
