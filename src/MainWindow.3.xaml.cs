@@ -349,8 +349,9 @@ namespace WpfApplication1
                         var rk3 = rk2.OpenSubKey(s);
                         foreach (string s2 in rk3.GetSubKeyNames())
                         {
-                            var rk4 = rk3.OpenSubKey(s2).OpenSubKey("Device Parameters");
-                            comports.Add((string)rk4.GetValue("PortName"));
+                            var rk4 = rk3.OpenSubKey(s2);
+                            if (rk4 != null) rk4 = rk4.OpenSubKey("Device Parameters");
+                            if (rk4 != null && rk4.GetValue("PortName") != null) comports.Add((string)rk4.GetValue("PortName"));
                         }
                     }
                 }
