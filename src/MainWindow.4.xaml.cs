@@ -40,6 +40,7 @@ namespace WpfApplication1
 				if (System.Windows.MessageBox.Show(Language.msgBIPCLE[LanguageFlag], "Warning", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
 				{
 					MFP2.SetCommand("IPCLE,0");
+					MFP2.SetCommand("e02,0,0.0");
 				}
 			}
 			else
