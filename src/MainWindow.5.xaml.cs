@@ -341,7 +341,8 @@ namespace WpfApplication1
                         if (rbtnMessart_IC.IsChecked == true) { MFP2.Kanal[0].TKState = 1; }
                         if (rbtnMessart_OC.IsChecked == true) { MFP2.Kanal[0].TKState = 2; }
 
-                        MFP2.Kanal[0].TKVal = Convert.ToDouble(tbPV1X1.Text);
+                        try { MFP2.Kanal[0].TKVal = Convert.ToDouble(tbPV1X1.Text); }
+                        catch { MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]); return; }
                         // This recomputes the X1 display from the new value. The event argument is
                         // null because the handler does not use it.
                         cbCalcX1_SelectionChanged(sender, null);
