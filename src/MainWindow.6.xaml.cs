@@ -200,9 +200,13 @@ namespace WpfApplication1
         {
             double value = 0;
 
-            // Parsing uses the current culture, and non-numeric or empty text throws here. A value
-            // of 2000 is sent as IPIPR,0,2000.
-            value = Convert.ToDouble(cbInterpolationsrateX1.Text);
+            // Parsing uses the current culture, and non-numeric or empty text shows a message and
+            // sends nothing. A value of 2000 is sent as IPIPR,0,2000.
+            if (!double.TryParse(cbInterpolationsrateX1.Text, out value))
+            {
+                System.Windows.MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]);
+                return;
+            }
             MFP2.SetCommand(string.Format("IPIPR,0,{0}", value));
         }
 
