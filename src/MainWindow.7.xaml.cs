@@ -133,7 +133,7 @@ namespace WpfApplication1
             }
 
 
-            if (SendData.Open.DontOpen == true)
+            if (SendData != null && SendData.Open.DontOpen == true)
             {
                 ExcelTimer.Stop();
             }
@@ -359,8 +359,8 @@ namespace WpfApplication1
         {
             Mess = new Messart();
             Mess.Result = false;
-            // Each click creates a fresh Messart. The Closed handler reads the shared Mess field,
-            // so it sees the instance created last.
+            // Each click creates a fresh Messart. The Closed handler reads the window that raised
+            // the event, not the shared Mess field.
             Mess.Closed += new System.EventHandler(frmMess_closing);
             Mess.TKL = TK_Liste;
 
@@ -371,6 +371,7 @@ namespace WpfApplication1
 
         private async void frmMess_closing(object sender, System.EventArgs e)
         {
+            Messart Mess = (Messart)sender;
             // Only a confirmed dialog changes anything; otherwise mode, offset and pointers stay
             // as they were.
             if (Mess.Result == true)
@@ -593,7 +594,8 @@ namespace WpfApplication1
                 // 0.999500 after rounding.
                 double dx = Math.Abs(x2 - y2);
                 double dy = Math.Abs(x1 - y1);
-                // A display value of zero makes dx zero, so v1 becomes zero as well.
+                // A display value of zero makes dx zero; then no coefficient is computed or sent.
+                if (dx == 0 || dy == 0) throw new InvalidOperationException();
                 double v1 = Math.Round((alt * dx) / dy, 6);
 
                 // The box is written in the current culture and read back in it, so ChannelA.coeff
@@ -654,6 +656,7 @@ namespace WpfApplication1
 
                 double dx = Math.Abs(x2 - y2);
                 double dy = Math.Abs(x1 - y1);
+                if (dx == 0 || dy == 0) throw new InvalidOperationException();
                 double v1 = Math.Round((alt * dx) / dy, 6);
 
                 tbCoeffChA.Text = Convert.ToString(v1);
@@ -698,7 +701,13 @@ namespace WpfApplication1
 
         private async void btnSetCoeffChA_Click(object sender, RoutedEventArgs e)
         {
-            ChannelA.coeff = Convert.ToDouble(tbCoeffChA.Text);
+            double coeff;
+            if (!Double.TryParse(tbCoeffChA.Text, out coeff))
+            {
+                MessageBox.Show(Language.msgBError[LanguageFlag]);
+                return;
+            }
+            ChannelA.coeff = coeff;
             MFP2.SetCommand("DTF,0," + Convert.ToString(ChannelA.coeff, CultureInfo.InvariantCulture));
 
             btnSaveCoeffChA.Opacity = 100;
