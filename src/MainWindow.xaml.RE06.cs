@@ -100,6 +100,7 @@ namespace WpfApplication1
 
         private ConcurrentQueue<string> _SendQueue;
         private Queue<string> _ReceiveQueue;
+        private readonly object _receiveLock = new object();
 
         public _ReadPar Read_Ch_1;
         public _ReadPar Read_t1;
@@ -288,7 +289,8 @@ namespace WpfApplication1
                 {
                     Close();
                     System.Threading.Thread.Sleep(500);
-                    Open(true, "COM1");
+                    if (Open(true, "COM1") != 0)
+                        TimeOut.Start();
                 }
                 else
                 {
@@ -309,6 +311,7 @@ namespace WpfApplication1
             Com_dispatcherTimer.Stop();
             if (RE06_VCP.IsOpen)
             {
+                lock (_receiveLock)
                 while (_sReceive.Contains((char)ETX) && _sReceive.Contains((char)STX))
                 {
                     int stx, etx;
@@ -325,7 +328,8 @@ namespace WpfApplication1
                         receive = _sReceive.Substring(stx, etx - stx + 1);
                         _sReceive = _sReceive.Remove(stx, etx - stx + 1);
 
-                        _ReceiveQueue.Enqueue(receive);
+                        lock (_ReceiveQueue)
+                            _ReceiveQueue.Enqueue(receive);
                         Log_System(ComTextBox, receive, "in:  ");
                     }
                 }
@@ -356,9 +360,16 @@ namespace WpfApplication1
             return Task.Run(() =>
             {
                 Process.GetCurrentProcess().PriorityClass = ProcessPriorityClass.RealTime;
-                while (_ReceiveQueue.Count > 0)
+                while (true)
                 {
-                    CMD_Parser(_ReceiveQueue.Dequeue());
+                    string frame;
+                    lock (_ReceiveQueue)
+                    {
+                        if (_ReceiveQueue.Count == 0)
+                            break;
+                        frame = _ReceiveQueue.Dequeue();
+                    }
+                    CMD_Parser(frame);
                 }
                 return;
             });
@@ -426,6 +437,11 @@ namespace WpfApplication1
 
         private void Log_System(TextBox TextBox, string cmd, string dir)
         {
+            if (TextBox != null && !TextBox.Dispatcher.CheckAccess())
+            {
+                TextBox.Dispatcher.Invoke(new Action(() => Log_System(TextBox, cmd, dir)));
+                return;
+            }
             //logging falls das Fenster zur Ausgabe vorhanden ist
             if (TextBox != null && Debug.LoggingFlag)
             {
@@ -468,7 +484,8 @@ namespace WpfApplication1
                         i += 1;
                     }
                     while (i < buffer.Length);
-                    _sReceive += Daten;
+                    lock (_receiveLock)
+                        _sReceive += Daten;
                     Console.WriteLine(Daten);
                 }
             }
