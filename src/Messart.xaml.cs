@@ -76,8 +76,8 @@ namespace WpfApplication1 {
         }
         private void btnCancel_Click(object sender, RoutedEventArgs e) //Auswahl (btnCancel) vorhanden
         {
-            Result = true;
-            // Cancel sets Result to true, as OK does. The label and _Value are emptied, so Wert
+            Result = false;
+            // Cancel sets Result to false, unlike OK. The label and _Value are emptied, so Wert
             // reads "" afterwards.
             lbPresetVal.Content = " ";
             _Value = "";
