@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -676,7 +677,7 @@ namespace WpfApplication1
                     }
 
                     LocalString = tbFGear.Text.Replace(".", ",");
-                    LocalvalB = Convert.ToDouble(LocalString);
+                    LocalvalB = Convert.ToDouble(LocalString.Replace(",", "."), CultureInfo.InvariantCulture);
                     // Bounds are exclusive. The gear value must lie strictly between 0 and 10000,
                     // the belt and shaft values strictly between 0 and 1000.
                     if ((LocalvalB > 0) && (LocalvalB < 10000))
@@ -690,7 +691,7 @@ namespace WpfApplication1
                     }
 
                     LocalString = tbRiemen.Text.Replace(".", ",");
-                    LocalvalB = Convert.ToDouble(LocalString);
+                    LocalvalB = Convert.ToDouble(LocalString.Replace(",", "."), CultureInfo.InvariantCulture);
                     if ((LocalvalB > 0) && (LocalvalB < 1000))
                     {
                         WriteDataDrive[2] = WriteOnlyDrive[2] + LocalString.Replace(",", ".");
@@ -702,7 +703,7 @@ namespace WpfApplication1
                     }
 
                     LocalString = tbFShaft.Text.Replace(".", ",");
-                    LocalvalB = Convert.ToDouble(LocalString);
+                    LocalvalB = Convert.ToDouble(LocalString.Replace(",", "."), CultureInfo.InvariantCulture);
                     if ((LocalvalB > 0) && (LocalvalB < 1000))
                     {
                         WriteDataDrive[3] = WriteOnlyDrive[3] + LocalString.Replace(",", ".");
@@ -919,6 +920,10 @@ namespace WpfApplication1
             // btnStopEL_Click dereferences Device, so a device must still be set when the window
             // closes.
             MeasureTimer.Stop();
+            dispatcherTimer.Stop();
+            SettingTimer.Stop();
+            SetDriveTimer.Stop();
+            ReadDriveTimer.Stop();
             btnStopEL_Click(sender, new RoutedEventArgs());
             ClearDevice();
         }
@@ -943,7 +948,7 @@ namespace WpfApplication1
                 // This loop runs inside the Start click handler until ElMod becomes false.
                 // DoEvents keeps the window responsive meanwhile, so btnStopEL_Click or
                 // Window_Closing can run and end it.
-                while (Device.MOT_Status[0].ElMod == true)
+                while (Device != null && Device.MOT_Status[0].ElMod == true)
                 {
                     // A new move is sent only after DriveState has returned to false. This file
                     // only ever sets it to true, so it must be cleared elsewhere when a move ends.
