@@ -41,7 +41,13 @@ namespace WpfApplication1
         {
             // The text box is parsed with the current culture, but the device command uses the
             // invariant culture. With a German UI, "1,25" is sent as "DTF,0,1.25".
-            ChannelA.coeff = Convert.ToDouble(tbCoeffChA.Text);
+            double coeff;
+            if (!double.TryParse(tbCoeffChA.Text, out coeff))
+            {
+                MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]);
+                return;
+            }
+            ChannelA.coeff = coeff;
             MFP2.SetCommand("DTF,0," + Convert.ToString(ChannelA.coeff, System.Globalization.CultureInfo.InvariantCulture));
 
             // Save only becomes usable after a coefficient has been sent. Its handler disables it
