@@ -328,7 +328,7 @@ namespace WpfApplication1
 
         private void btnSetZeroA_Click(object sender, RoutedEventArgs e)
         {
-            MFP2.SetCommand("PRE,4,0");
+            MFP2.SetCommand($"PRE,{IG_Channel},0");
             MFP2.Kanal[IG_Channel].Max = -99999;
             MFP2.Kanal[IG_Channel].Min = 99999;
             MFP2.Kanal[IG_Channel].Offset = true;
