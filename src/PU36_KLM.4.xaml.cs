@@ -280,7 +280,15 @@ namespace WpfApplication1
                         if (rbtnMessart_OC.IsChecked == true)
                             MFP2.Kanal[0].TKState = 2;
 
-                        MFP2.Kanal[0].TKVal = Convert.ToDouble(tbPV1X1.Text);
+                        try
+                        {
+                            MFP2.Kanal[0].TKVal = Convert.ToDouble(tbPV1X1.Text);
+                        }
+                        catch
+                        {
+                            MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]);
+                            break;
+                        }
                         // The selection handler is called with a null event argument, so it must
                         // not read e.
                         cbCalcX1_SelectionChanged(sender, null);
