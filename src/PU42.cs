@@ -2330,6 +2330,12 @@ namespace WpfApplication1
 
         private void btnSetCoeffChA_Click(object sender, RoutedEventArgs e)
         {
+            double parsedCoeff;
+            if (!double.TryParse(tbCoeffChA.Text, out parsedCoeff))
+            {
+                MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]);
+                return;
+            }
             if (rbtnChannelA.IsChecked == true)
             {
                 ChannelA.coeff = Convert.ToDouble(tbCoeffChA.Text);
