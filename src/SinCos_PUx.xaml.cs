@@ -107,6 +107,12 @@ namespace WpfApplication1
                     aptmax = 200;
                 }
 
+                if (Device == null)
+                {
+                    tglbtnStart.IsChecked = false;
+                    return;
+                }
+
                 dispatcherTimer1.Start();
                 // The buffer index starts again at slot 0 after the plot is cleared.
                 apt = 0;
@@ -116,7 +122,10 @@ namespace WpfApplication1
             else if (tglbtnStart.IsChecked == false)
             {
                 dispatcherTimer1.Stop();
-                Device.SetCommand("adc,0");
+                if (Device != null)
+                {
+                    Device.SetCommand("adc,0");
+                }
             }
         }
 
