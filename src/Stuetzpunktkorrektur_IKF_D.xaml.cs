@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -539,10 +540,19 @@ namespace WpfApplication1
                 }
             }
             else
+            {
+                ReadTimer.Stop();
+                Mouse.OverrideCursor = null;
                 MessageBox.Show(Language.msgBNoDev[LanguageFlag]);
+            }
         }
            private void btnEnable_Click(object sender, RoutedEventArgs e)
         {
+            if (Device == null)
+            {
+                MessageBox.Show(Language.msgBNoDev[LanguageFlag]);
+                return;
+            }
             Device.SetCommand("cpt");
             Device.SetCommand("cor,2");
             wait(5);
@@ -560,13 +570,13 @@ namespace WpfApplication1
                     Mouse.OverrideCursor = Cursors.Wait;
                     if (Index < Masternum)
                     {
-                        // The N formats follow the current culture, so a decimal comma is replaced
+                        // The F formats follow the current culture, so a decimal comma is replaced
                         // because the device command needs a dot.
-                        tmp1 = "spt," + Convert.ToString(Index) + "," + string.Format("{0:N6}", ArrayCoeff[Index]).Replace(",", ".") + "," + string.Format("{0:N5}", ArraySoll[Index]).Replace(",", ".") + "," + string.Format("{0:N5}", ArrayIst[Index]).Replace(",", ".");
+                        tmp1 = "spt," + Convert.ToString(Index) + "," + string.Format("{0:F6}", ArrayCoeff[Index]).Replace(",", ".") + "," + string.Format("{0:F5}", ArraySoll[Index]).Replace(",", ".") + "," + string.Format("{0:F5}", ArrayIst[Index]).Replace(",", ".");
                     }
                     else if (Index == Masternum)
                     {
-                        tmp1 = "spt," + Convert.ToString(Index) + ",1.000000," + string.Format("{0:N5}", ArraySoll[Index]).Replace(",", ".") + "," + string.Format("{0:N5}", ArrayIst[Index]).Replace(",", ".");
+                        tmp1 = "spt," + Convert.ToString(Index) + ",1.000000," + string.Format("{0:F5}", ArraySoll[Index]).Replace(",", ".") + "," + string.Format("{0:F5}", ArrayIst[Index]).Replace(",", ".");
                     }
                     else
                     {
@@ -652,6 +662,8 @@ namespace WpfApplication1
 
         private void tbLinearfactor_TextChanged(object sender, TextChangedEventArgs e)
         {
+            if (Device == null)
+                return;
             try
             {
                 // This only updates the local factor; btnLinear_Click sends it. An entry that does
@@ -727,7 +739,7 @@ namespace WpfApplication1
 
                     // When the first file row has an actual value above zero, an origin point (0,
                     // 0) is placed before it, and every file row moves up one slot.
-                    if ((c == 0) && (Math.Round(Convert.ToDouble(words[4].Replace(".", ",")), 6) > 0))
+                    if ((c == 0) && (Math.Round(Convert.ToDouble(words[4].Replace(",", "."), CultureInfo.InvariantCulture), 6) > 0))
                     {
                         ArraySoll[c] = 0;
                         ArrayIst[c] = 0;
@@ -735,11 +747,10 @@ namespace WpfApplication1
                     }
 
 
-                    // Field 5 is the target and field 4 the actual value. The dot is turned into a
-                    // comma before parsing, so parsing relies on a culture with a comma decimal
-                    // separator.
-                    ArraySoll[c] = Math.Round(Convert.ToDouble(words[5].Replace(".", ",")), 6);
-                    ArrayIst[c] = Math.Round(Convert.ToDouble(words[4].Replace(".", ",")), 6);
+                    // Field 5 is the target and field 4 the actual value. A comma is turned into a
+                    // dot and the value is parsed with the invariant culture.
+                    ArraySoll[c] = Math.Round(Convert.ToDouble(words[5].Replace(",", "."), CultureInfo.InvariantCulture), 6);
+                    ArrayIst[c] = Math.Round(Convert.ToDouble(words[4].Replace(",", "."), CultureInfo.InvariantCulture), 6);
 
                     c++;
                     key++;
@@ -747,6 +758,8 @@ namespace WpfApplication1
                 // The extra last point repeats the final Istwert step. For example, Ist 9.98 and
                 // 19.97 with Soll 20 give a step of 9.99, so the new point is Soll 29.99 and Ist
                 // 29.96. At least two points must have been read.
+                if (c < 2)
+                    return;
                 ArraySoll[c] = (ArrayIst[c - 1] - ArrayIst[c -2]) + ArraySoll[c - 1];
                 ArrayIst[c] = (ArrayIst[c - 1] - ArrayIst[c - 2]) + ArrayIst[c - 1];
                 Masternum = c;
