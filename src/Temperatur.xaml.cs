@@ -185,13 +185,14 @@ namespace WpfApplication1
                 {
                     try
                     {
-                        // Firmware "major.minor": the newer protocol needs major >= 1 and minor >
-                        // 1, so "1.2" sets the flag and "1.1" clears it. A non-numeric or missing
-                        // part lands in the catch and clears it; a major of 0 leaves it unchanged.
+                        // Firmware "major.minor": the newer protocol needs major > 1, or major 1
+                        // with minor > 1, so "1.2" and "2.0" set the flag and "1.1" clears it. A
+                        // non-numeric or missing part lands in the catch and clears it; a major of
+                        // 0 leaves it unchanged.
                         String[] FWversion = Device.DeviceInformation.FWversion.Split('.');
                         if (Convert.ToInt32(FWversion[0]) >= 1)
                         {
-                            if (Convert.ToInt32(FWversion[1]) > 1)
+                            if (Convert.ToInt32(FWversion[0]) > 1 || Convert.ToInt32(FWversion[1]) > 1)
                             {
                                 NewTempProt = true;
                             }
