@@ -25,6 +25,7 @@ namespace WpfApplication1
             MeasureTimer.Tick += new EventHandler(MeasureTimer_Tick);
             MeasureTimer.Interval = new TimeSpan(00, 00, 00, 00, 100);
             MeasureTimer.Start();
+            Closed += (s, e) => { MeasureTimer.Stop(); MeasureTimer.Tick -= MeasureTimer_Tick; };
 
             rectright.Visibility = Visibility.Visible;
             rectleft.Visibility = Visibility.Visible;
