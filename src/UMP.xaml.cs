@@ -162,6 +162,7 @@ namespace WpfApplication1
                     MFP2.SetDevPort(port);
 
                 }
+                if (MFP2.IsOpen() != 1) MFP2.Open();   // Zuletzt gesetzten COM-Port ebenfalls öffnen
             }
 
 
@@ -433,7 +434,8 @@ namespace WpfApplication1
                         {
                         
                             RegistryKey rk5 = rk4.OpenSubKey(s2).OpenSubKey("Device Parameters");
-                            comports.Add((string)rk5.GetValue("PortName"));
+                            if (rk5 != null)
+                                comports.Add((string)rk5.GetValue("PortName"));
                         }
                     }
                 }
@@ -583,7 +585,7 @@ namespace WpfApplication1
 
             string cmd = "";
             MFP2.PUx_Messwertflag.PUx_Messwertflag = false;
-            cmd = "dc,1MT=" + Convert.ToString(MFP2._Mess_PUx_Kanal[0].Preset);
+            cmd = "dc,1MT=" + Convert.ToString(MFP2._Mess_PUx_Kanal[0].Preset).Replace(",", ".");
             Thread.Sleep(100);
             MFP2.SetCommand(cmd);
             cmd = "1PRESET";
