@@ -44,7 +44,16 @@ namespace WpfApplication1
             };
             if (loadJSON.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
             // Replaces the whole settings list instead of merging into it.
-            _Properties.listofProperties = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<_Properties.Properties>>(File.ReadAllText(loadJSON.FileName));
+            try
+            {
+                var loaded = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<_Properties.Properties>>(File.ReadAllText(loadJSON.FileName));
+                if (loaded == null) return;
+                _Properties.listofProperties = loaded;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, "Fehler", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
 
     }
