@@ -199,9 +199,9 @@ namespace WpfApplication1 {
         {
             try
             {
-                Preset = Convert.ToDouble(lbPresetVal.Content);
+                Preset = Convert.ToDouble(lbPresetVal.Content, CultureInfo.InvariantCulture);
                 Preset = Preset * (-1);
-                lbPresetVal.Content = string.Format("{0}", Preset);
+                lbPresetVal.Content = string.Format(CultureInfo.InvariantCulture, "{0}", Preset);
             }
             catch
             { }
@@ -213,7 +213,7 @@ namespace WpfApplication1 {
             temp = lbPresetVal.Content?.ToString() + ".0"; 
             try
             {
-                Preset = Convert.ToDouble(temp);
+                Preset = Convert.ToDouble(temp, CultureInfo.InvariantCulture);
                 lbPresetVal.Content = lbPresetVal.Content?.ToString() + ".";
             }
             catch
