@@ -37,8 +37,8 @@ namespace WpfApplication1
                 r.id = 0;
             }
 
-            // The window opens for RUN 0, or for RUN 1 with an ID outside 1 to 10; RUN 1 with ID 1
-            // to 10, or any other RUN, starts without it.
+            // The window opens for RUN 0, or for RUN 1 with an ID outside 1 to 10 and 12; RUN 1
+            // with ID 1 to 10 or 12, or any other RUN, starts without it.
             if (r.run == 0)
             {
                 MainWin.Show();
@@ -47,7 +47,7 @@ namespace WpfApplication1
             {
                 if (r.run == 1)
                 {
-                    if (r.id < 1 || r.id > 10)
+                    if ((r.id < 1 || r.id > 10) && r.id != 12)
                     {
                         MainWin.Show();
                     }

@@ -92,6 +92,9 @@ namespace WpfApplication1 {
                         case 10:
                             btnIKFD_Click(this, e);
                             break;
+                        case 12:
+                            btnMFP50_Click(this, e);
+                            break;
                     }
                 }
             } catch {
@@ -347,7 +350,7 @@ namespace WpfApplication1 {
 
         private void btnMFP50_Click(object sender, RoutedEventArgs e) {
             RunIni.Write("NAME", "MFP1", "START");
-            RunIni.Write("ID", "2", "START");
+            RunIni.Write("ID", "12", "START");
 
             RunIni.Write("RUN", Convert.ToString(stcRun.run), "START");
 
