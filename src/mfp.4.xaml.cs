@@ -12,6 +12,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 using System.Threading;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace WpfApplication1
 {
@@ -481,11 +482,15 @@ namespace WpfApplication1
         private void btnSetIPRateX1_Click(object sender, RoutedEventArgs e)
         {
             Double IPRate = 0;
-            // Parsing and formatting both use the current culture. Under German settings a
-            // fractional rate is therefore written with a decimal comma inside the comma-separated
-            // command.
-            IPRate = Convert.ToDouble(cbInterpolationsrateX1.Text);
-            MFP2.SetCommand(String.Format("IPIPR,0,{0}", IPRate));
+            // Parsing uses the current culture. The command is formatted with the invariant
+            // culture, so a fractional rate is written with a decimal point inside the
+            // comma-separated command.
+            if (!Double.TryParse(cbInterpolationsrateX1.Text, out IPRate))
+            {
+                MessageBox.Show(Language.msgBNoDezimal[LanguageFlag]);
+                return;
+            }
+            MFP2.SetCommand(String.Format(CultureInfo.InvariantCulture, "IPIPR,0,{0}", IPRate));
         }
 
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
@@ -585,7 +590,7 @@ namespace WpfApplication1
         {
             // The value comes from the label text set in sliderSpeed_ValueChanged, not from the
             // slider, so it is whatever was last displayed.
-            string ValString = String.Format("sp14,0,{0:N0}", lbSliderSpeed.Content);
+            string ValString = String.Format("sp14,0,{0:N0}", Convert.ToString(lbSliderSpeed.Content).Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, ""));
             MFP2.SetCommand(ValString);
 
         }
