@@ -652,9 +652,11 @@ namespace WpfApplication1
                         {
                             RegistryKey rk5 = rk4.OpenSubKey(s2);
                             RegistryKey rk6 = rk5.OpenSubKey("Device Parameters");
-                            // A missing "Device Parameters" key throws here, and the constructor
-                            // treats that as no ports found. An instance without a PortName value
-                            // adds null, which ends the connection loop at that entry.
+                            // An instance without a "Device Parameters" key is skipped. An
+                            // instance without a PortName value adds null, which ends the
+                            // connection loop at that entry.
+                            if (rk6 == null)
+                                continue;
                             comports.Add((string)rk6.GetValue("PortName"));
                         }
                     }
