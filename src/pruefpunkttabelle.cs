@@ -172,7 +172,15 @@ namespace WpfApplication1
                 item.Nr = idx;
             }
             item.Sollwert = tbEinzelwert.Text;
-            App.Test_1.listofTests[readCh()].LPP[idx] = Convert.ToDouble(item.Sollwert);
+            double newVal;
+            if (double.TryParse(item.Sollwert, out newVal) && idx < App.Test_1.listofTests[readCh()].LPP.Count)
+            {
+                App.Test_1.listofTests[readCh()].LPP[idx] = newVal;
+            }
+            else
+            {
+                MessageBox.Show(Language.msgBNoPoint[LanguageFlag]);
+            }
             calcCorrTable(readCh());
         }
         private void btnAdjOk_Click(object sender, RoutedEventArgs e)
@@ -272,9 +280,9 @@ namespace WpfApplication1
                         // included. For example, start 0, end 1, step 0.25 gives 0, 0.25, 0.5,
                         // 0.75, 1. If end lies below start with a positive step, the size is zero
                         // or negative and the outer catch shows the message.
-                        double[] values = new double[(int)Math.Floor((vEnd - vStart) / step) + 1];
+                        double[] values = new double[(int)Math.Floor(Math.Round((vEnd - vStart) / step, 6)) + 1];
                         values[0] = vStart;
-                        for (int i = 1; i <= (int)Math.Floor((vEnd - vStart) / step); i++)
+                        for (int i = 1; i <= (int)Math.Floor(Math.Round((vEnd - vStart) / step, 6)); i++)
                         {
                             // Each sum is rounded to 6 decimals so that repeatedly adding a step
                             // like 0.1 does not drift past end.
@@ -515,11 +523,19 @@ namespace WpfApplication1
             // is connected.
             if (tbCycle != null)
             {
-                App.Test_1.listofTests[readCh()].Repeat = Convert.ToInt16(tbCycle.Text);
+                short repeat;
+                if (short.TryParse(tbCycle.Text, out repeat))
+                {
+                    App.Test_1.listofTests[readCh()].Repeat = repeat;
+                }
             }
             if (tbAdjPos != null)
             {
-                App.Test_1.listofTests[readCh()].value = Convert.ToDouble(tbAdjPos.Text);
+                double pos;
+                if (double.TryParse(tbAdjPos.Text, out pos))
+                {
+                    App.Test_1.listofTests[readCh()].value = pos;
+                }
             }
         }
         private void btnDisable_Click(object sender, RoutedEventArgs e)
@@ -800,7 +816,7 @@ namespace WpfApplication1
             cbGeraet.Text = "";
             tbName.Text = "";
 
-            // A new plan gets entries 0 to 8, each with one point 0.0 and a limit of 1.0.
+            // A new plan gets entries 0 to 9, each with one point 0.0 and a limit of 1.0.
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "fe -->", name = "Gesamtmessbereich hinaus", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "00", state = App.Test_1.Test._state.wait, next_flag = false }); //0
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "fe <--", name = "Gesamtmessbereich hinein", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "01", state = App.Test_1.Test._state.wait, next_flag = false }); //1
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "fg <-->", name = "Gesamtmessbereich", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "03", next_flag = false }); //2
@@ -810,6 +826,7 @@ namespace WpfApplication1
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "ft <--", name = "Teilmessbereich hinein", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "21", state = App.Test_1.Test._state.wait, next_flag = false }); //6
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "ft_g", name = "Teilmessbereich Gesamt", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "23", next_flag = false }); //7
             App.Test_1.listofTests.Add(new App.Test_1.Test() { _short = "ft_u", name = "Teilmessbereich Umkehrspanne", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "24", next_flag = false }); //8
+            App.Test_1.listofTests.Add(new App.Test_1.Test() { name = "Stützpunkte Korrektur", value = 1.0, LPP = new List<Double>() { 0.0 }, Repeat = 0, Repeat_cur = 1, typ = "oK", state = App.Test_1.Test._state.wait, next_flag = false }); //9
             calcCorrTable(readCh());
         }
     }
