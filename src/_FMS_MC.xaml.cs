@@ -367,8 +367,8 @@ namespace WpfApplication1
         private void btnSetSliderSpeed_Click(object sender, RoutedEventArgs e)
         {
             // Content already holds the N0 text. A format on a string is ignored, so the command
-            // carries the label text unchanged.
-            string cmd = string.Format("sp14,0,{0:N0}", this.lbSliderSpeed.Content);
+            // carries the label text without its group separators.
+            string cmd = string.Format("sp14,0,{0:N0}", Convert.ToString(this.lbSliderSpeed.Content).Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, ""));
             this.RALVIDOR_Motion.SetCommand(cmd);
         }
 
