@@ -348,11 +348,11 @@ namespace WpfApplication1
                     this.PUx_VCP.Handshake = (Handshake)Enum.Parse(typeof(Handshake), "None");
                     this.PUx_VCP.Open();
                     result = 0;
-                    SolidColorBrush converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
+                    SolidColorBrush converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
                     if (this.PUx_DeviceInformation.PUx_lbConState != null)
-                        this.PUx_DeviceInformation.PUx_lbConState.Background = (System.Windows.Media.Brush)converter;
+                        this.PUx_DeviceInformation.PUx_lbConState.Background = converter;
                     if (this.PUx_DeviceInformation.PUx_lbConStateText != null)
-                        this.PUx_DeviceInformation.PUx_lbConStateText.Content = (object)"connected";
+                        this.PUx_DeviceInformation.PUx_lbConStateText.Content = "connected";
                     // Polling and the one-second watchdog start only after a successful open.
                     this.PUx_dispatcherTimer.Start();
                     this.TimeOut.Start();
@@ -454,7 +454,7 @@ namespace WpfApplication1
                             case 1:
                             case 2:
                             case 3:
-                                this.PUx__SendQueue.Enqueue(string.Format("i0,{0}", (object)channel));
+                                this.PUx__SendQueue.Enqueue(string.Format("i0,{0}", channel));
                                 break;
                             case 4:
                             case 5:
@@ -508,11 +508,11 @@ namespace WpfApplication1
         {
             if (!this.PUx_DeviceInformation.ConState)
             {
-                SolidColorBrush converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                SolidColorBrush converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                 if (this.PUx_DeviceInformation.PUx_lbConState != null)
-                    this.PUx_DeviceInformation.PUx_lbConState.Background = (System.Windows.Media.Brush)converter;
+                    this.PUx_DeviceInformation.PUx_lbConState.Background = converter;
                 if (this.PUx_DeviceInformation.PUx_lbConStateText != null)
-                    this.PUx_DeviceInformation.PUx_lbConStateText.Content = (object)"disconnected";
+                    this.PUx_DeviceInformation.PUx_lbConStateText.Content = "disconnected";
                 if (this.IsOpen() == 1)
                 {
                     // Close stops both timers and Open starts them again. The 500 ms sleep blocks
@@ -541,7 +541,7 @@ namespace WpfApplication1
             if (this.PUx_VCP.IsOpen)
             {
                 lock (this._sReceiveLock)
-                while (((IEnumerable<char>)this._sReceive).Contains<char>((char)endChar) && ((IEnumerable<char>)this._sReceive).Contains<char>((char)startChar))
+                while (this._sReceive.Contains((char)endChar) && this._sReceive.Contains((char)startChar))
                 {
                     int startIndex = this._sReceive.IndexOf((char)startChar);
                     int endIndex = this._sReceive.IndexOf((char)endChar);
@@ -734,7 +734,7 @@ namespace WpfApplication1
         {
             try
             {
-                MMpos = Convert.ToString(double.Parse(!(MMpos == "") ? MMpos : "0"), (IFormatProvider)CultureInfo.CurrentCulture).Replace(',', '.');
+                MMpos = Convert.ToString(double.Parse(!(MMpos == "") ? MMpos : "0"), CultureInfo.CurrentCulture).Replace(',', '.');
                 this.MotorPositionUpCMD(channel, MMpos);
             }
             catch
@@ -757,14 +757,14 @@ namespace WpfApplication1
                     {
                         // A {0:N3} format has no effect on a string argument, so MMpos goes out
                         // exactly as passed: '1.5' gives 'p3,1.5'.
-                        s = string.Format("p3,{0:N3}", (object)MMpos);
+                        s = string.Format("p3,{0:N3}", MMpos);
                         break;
                     }
                     break;
                 case _PosArt_PUX.Realtiv:
                     if (this.PUx_PosiTyp == _PosTyp_PUx.speed)
                     {
-                        s = string.Format("p4,{0:N3}", (object)MMpos);
+                        s = string.Format("p4,{0:N3}", MMpos);
                         break;
                     }
                     break;
@@ -840,31 +840,31 @@ namespace WpfApplication1
             {
                 case 0:
                     TempVal = Math.Round(TempVal, 0);
-                    s = string.Format("{0:N0}", (object)TempVal);
+                    s = string.Format("{0:N0}", TempVal);
                     break;
                 case 1:
                     TempVal = Math.Round(TempVal, 1);
-                    s = string.Format("{0:N1}", (object)TempVal);
+                    s = string.Format("{0:N1}", TempVal);
                     break;
                 case 2:
                     TempVal = Math.Round(TempVal, 2);
-                    s = string.Format("{0:N2}", (object)TempVal);
+                    s = string.Format("{0:N2}", TempVal);
                     break;
                 case 3:
                     TempVal = Math.Round(TempVal, 3);
-                    s = string.Format("{0:N3}", (object)TempVal);
+                    s = string.Format("{0:N3}", TempVal);
                     break;
                 case 4:
                     TempVal = Math.Round(TempVal, 4);
-                    s = string.Format("{0:N4}", (object)TempVal);
+                    s = string.Format("{0:N4}", TempVal);
                     break;
                 case 5:
                     TempVal = Math.Round(TempVal, 5);
-                    s = string.Format("{0:N5}", (object)TempVal);
+                    s = string.Format("{0:N5}", TempVal);
                     break;
                 case 6:
                     TempVal = Math.Round(TempVal, 6);
-                    s = string.Format("{0:N6}", (object)TempVal);
+                    s = string.Format("{0:N6}", TempVal);
                     break;
             }
             // The limits are strict. A value exactly on a limit turns neither border red and
@@ -897,7 +897,7 @@ namespace WpfApplication1
         /// </summary>
         private void Brush_Foreground_Value(int channel, _brush int_brush)
         {
-            Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (this._Mess_PUx_Kanal[channel].lbMesswert == null)
                     return;
@@ -905,22 +905,22 @@ namespace WpfApplication1
                 switch (int_brush)
                 {
                     case _brush.green:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
                         break;
                     case _brush.white:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                     case _brush.red:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                         break;
                     case _brush.black:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff000000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff000000");
                         break;
                     default:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                 }
-                this._Mess_PUx_Kanal[channel].lbMesswert.Foreground = (System.Windows.Media.Brush)converter;
+                this._Mess_PUx_Kanal[channel].lbMesswert.Foreground = converter;
             }), DispatcherPriority.Normal, new object[0]);
         }
 
@@ -929,7 +929,7 @@ namespace WpfApplication1
         /// </summary>
         private void Brush_Foreground_BorderUT(int channel, _brush int_brush)
         {
-            Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (this._Mess_PUx_Kanal[channel].lbBorderUT == null)
                     return;
@@ -937,22 +937,22 @@ namespace WpfApplication1
                 switch (int_brush)
                 {
                     case _brush.green:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
                         break;
                     case _brush.white:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                     case _brush.red:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                         break;
                     case _brush.black:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff000000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff000000");
                         break;
                     default:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                 }
-                this._Mess_PUx_Kanal[channel].lbBorderUT.Foreground = (System.Windows.Media.Brush)converter;
+                this._Mess_PUx_Kanal[channel].lbBorderUT.Foreground = converter;
             }), DispatcherPriority.Normal, new object[0]);
         }
 
@@ -961,7 +961,7 @@ namespace WpfApplication1
         /// </summary>
         private void Brush_Foreground_BorderLT(int channel, _brush int_brush)
         {
-            Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (this._Mess_PUx_Kanal[channel].lbBorderLT == null)
                     return;
@@ -969,22 +969,22 @@ namespace WpfApplication1
                 switch (int_brush)
                 {
                     case _brush.green:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
                         break;
                     case _brush.white:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                     case _brush.red:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                         break;
                     case _brush.black:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff000000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff000000");
                         break;
                     default:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                 }
-                this._Mess_PUx_Kanal[channel].lbBorderLT.Foreground = (System.Windows.Media.Brush)converter;
+                this._Mess_PUx_Kanal[channel].lbBorderLT.Foreground = converter;
             }), DispatcherPriority.Normal, new object[0]);
         }
 
@@ -1000,7 +1000,7 @@ namespace WpfApplication1
                 double position = double.Parse(!(MMpos == "") ? MMpos : "0");
                 if (position > 0.0 && this.PUx_PosiArt == _PosArt_PUX.Realtiv)
                     position *= -1.0;
-                MMpos = Convert.ToString(position, (IFormatProvider)CultureInfo.CurrentCulture).Replace(',', '.');
+                MMpos = Convert.ToString(position, CultureInfo.CurrentCulture).Replace(',', '.');
                 this.MotorPositionDownCMD(channel, MMpos);
             }
             catch
@@ -1016,14 +1016,14 @@ namespace WpfApplication1
                 case _PosArt_PUX.Absolut:
                     if (this.PUx_PosiTyp == _PosTyp_PUx.speed)
                     {
-                        s = string.Format("p3,{0:N3}", (object)MMpos);
+                        s = string.Format("p3,{0:N3}", MMpos);
                         break;
                     }
                     break;
                 case _PosArt_PUX.Realtiv:
                     if (this.PUx_PosiTyp == _PosTyp_PUx.speed)
                     {
-                        s = string.Format("p4,{0:N3}", (object)MMpos);
+                        s = string.Format("p4,{0:N3}", MMpos);
                         break;
                     }
                     break;
@@ -1176,8 +1176,8 @@ namespace WpfApplication1
                 if (Antwort[0].Substring(0, 1) == "+" || Antwort[0].Substring(0, 1) == "-")
                 {
                     string strValue = this.ExtractNumbers(Antwort[0]);
-                    string str = Convert.ToString(Convert.ToDouble(strValue, (IFormatProvider)CultureInfo.InvariantCulture), (IFormatProvider)CultureInfo.CurrentCulture);
-                    this.Foot.Val = string.Format("{0:N6}", (object)str);
+                    string str = Convert.ToString(Convert.ToDouble(strValue, CultureInfo.InvariantCulture), CultureInfo.CurrentCulture);
+                    this.Foot.Val = string.Format("{0:N6}", str);
                     this.Foot.newVal = true;
                 }
                 else
@@ -1256,11 +1256,11 @@ namespace WpfApplication1
                             }
                             else if (this._Mess_PUx_Kanal[0].lbMesswert != null && Antwort[2] == "99")
                             {
-                                Application.Current.Dispatcher.Invoke(new Action(() => this._Mess_PUx_Kanal[0].lbMesswert.Content = (object)"Reference"));
+                                Application.Current.Dispatcher.Invoke(new Action(() => this._Mess_PUx_Kanal[0].lbMesswert.Content = "Reference"));
                             }
                             else if (this._Mess_PUx_Kanal[0].lbMesswert != null)
                             {
-                                Application.Current.Dispatcher.Invoke(new Action(() => this._Mess_PUx_Kanal[0].lbMesswert.Content = (object)("Error " + Antwort[2])));
+                                Application.Current.Dispatcher.Invoke(new Action(() => this._Mess_PUx_Kanal[0].lbMesswert.Content = "Error " + Antwort[2]));
                             }
                             break;
                         case "REF":
@@ -1290,9 +1290,9 @@ namespace WpfApplication1
                                 // The text is parsed with the invariant culture, which reads '.'
                                 // as the decimal point, so '0.125' gives 0.125 in any culture.
                                 this.PUx_AdjTable.Num = Convert.ToInt32(Antwort[1]);
-                                this.PUx_AdjTable.Coeff = Convert.ToDouble(Antwort[2], (IFormatProvider)CultureInfo.InvariantCulture);
-                                this.PUx_AdjTable.Value = Convert.ToDouble(Antwort[3], (IFormatProvider)CultureInfo.InvariantCulture);
-                                this.PUx_AdjTable.RealVal = Convert.ToDouble(Antwort[4], (IFormatProvider)CultureInfo.InvariantCulture);
+                                this.PUx_AdjTable.Coeff = Convert.ToDouble(Antwort[2], CultureInfo.InvariantCulture);
+                                this.PUx_AdjTable.Value = Convert.ToDouble(Antwort[3], CultureInfo.InvariantCulture);
+                                this.PUx_AdjTable.RealVal = Convert.ToDouble(Antwort[4], CultureInfo.InvariantCulture);
                                 this.PUx_AdjTable.Refresh = _RALVIDORConnect_State_PUx.Gelesen;
                             }
                             else
@@ -1302,7 +1302,7 @@ namespace WpfApplication1
                             break;
                         case "lin":
                             // Uses the same invariant-culture parsing as the adjustment table fields.
-                            this._Mess_PUx_Kanal[0].LinFact = Convert.ToDouble(Antwort[1], (IFormatProvider)CultureInfo.InvariantCulture);
+                            this._Mess_PUx_Kanal[0].LinFact = Convert.ToDouble(Antwort[1], CultureInfo.InvariantCulture);
                             break;
                         // Move replies: 'a' is a limit stop (red), 'ok' a running move (green),
                         // and 'r' ready (white). 'error' leaves the label colour unchanged.
@@ -1366,7 +1366,7 @@ namespace WpfApplication1
                 {
                     if (this._Mess_PUx_Kanal[0].lbMesswert == null)
                         return;
-                    this._Mess_PUx_Kanal[0].lbMesswert.Content = (object)"error";
+                    this._Mess_PUx_Kanal[0].lbMesswert.Content = "error";
                 }));
             }
         }
@@ -1406,7 +1406,7 @@ namespace WpfApplication1
         /// </summary>
         private void Brush_External_Drive_Label(_brush int_brush)
         {
-            Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (this._PUx_ExtDriveLabel == null)
                     return;
@@ -1414,19 +1414,19 @@ namespace WpfApplication1
                 switch (int_brush)
                 {
                     case _brush.green:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
                         break;
                     case _brush.white:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                     case _brush.red:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                         break;
                     default:
-                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
+                        converter = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
                         break;
                 }
-                this._PUx_ExtDriveLabel.Background = (System.Windows.Media.Brush)converter;
+                this._PUx_ExtDriveLabel.Background = converter;
             }), DispatcherPriority.Normal, new object[0]);
         }
 
@@ -1444,38 +1444,38 @@ namespace WpfApplication1
                     // For PU23 the value is the text after the first ':' up to the first 'u',
                     // divided by 1000; for example, 'x:1500u' gives 1.5.
                     str = value.Split(':')[1].Split('u')[0].Trim();
-                    double number = Convert.ToDouble(str, (IFormatProvider)CultureInfo.InvariantCulture) / 1000.0;
-                    str = Convert.ToString(number, (IFormatProvider)CultureInfo.CurrentCulture);
+                    double number = Convert.ToDouble(str, CultureInfo.InvariantCulture) / 1000.0;
+                    str = Convert.ToString(number, CultureInfo.CurrentCulture);
                     this._Mess_PUx_Kanal[channel].Messwert = str;
                 }
                 else
                 {
-                    double number = Convert.ToDouble(value, (IFormatProvider)CultureInfo.InvariantCulture);
-                    str = Convert.ToString(number, (IFormatProvider)CultureInfo.CurrentCulture);
+                    double number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                    str = Convert.ToString(number, CultureInfo.CurrentCulture);
                     this._Mess_PUx_Kanal[channel].Messwert = str;
                 }
                 // Messwert is read back with the culture it was written in. MathCalc on other
                 // channels reads it the same way.
-                this._Mess_PUx_Kanal[channel].Value = Convert.ToDouble(this._Mess_PUx_Kanal[channel].Messwert, (IFormatProvider)CultureInfo.CurrentCulture);
+                this._Mess_PUx_Kanal[channel].Value = Convert.ToDouble(this._Mess_PUx_Kanal[channel].Messwert, CultureInfo.CurrentCulture);
                 string s = this.MathCalc(channel, this._Mess_PUx_Kanal[channel].Value);
                 // Invoke blocks the parse task until the labels are updated, so the next frame
                 // waits for this one.
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     if (this._Mess_PUx_Kanal[channel].lbMesswert != null)
-                        this._Mess_PUx_Kanal[channel].lbMesswert.Content = (object)s;
+                        this._Mess_PUx_Kanal[channel].lbMesswert.Content = s;
                     // For channels 0 and 1, Max starts at -999999 and Min at 999999, so the first
                     // processed reading sets both. Max and Min only track while their labels are
                     // bound.
                     if (this._Mess_PUx_Kanal[channel].lbMaxVal != null && this._Mess_PUx_Kanal[channel].Value > this._Mess_PUx_Kanal[channel].Max)
                     {
                         this._Mess_PUx_Kanal[channel].Max = this._Mess_PUx_Kanal[channel].Value;
-                        this._Mess_PUx_Kanal[channel].lbMaxVal.Content = (object)s;
+                        this._Mess_PUx_Kanal[channel].lbMaxVal.Content = s;
                     }
                     if (this._Mess_PUx_Kanal[channel].lbMinVal == null || this._Mess_PUx_Kanal[channel].Value >= this._Mess_PUx_Kanal[channel].Min)
                         return;
                     this._Mess_PUx_Kanal[channel].Min = this._Mess_PUx_Kanal[channel].Value;
-                    this._Mess_PUx_Kanal[channel].lbMinVal.Content = (object)s;
+                    this._Mess_PUx_Kanal[channel].lbMinVal.Content = s;
                 }));
             }
             catch
@@ -1484,7 +1484,7 @@ namespace WpfApplication1
                 {
                     if (this._Mess_PUx_Kanal[channel].lbMesswert == null)
                         return;
-                    this._Mess_PUx_Kanal[channel].lbMesswert.Content = (object)"error";
+                    this._Mess_PUx_Kanal[channel].lbMesswert.Content = "error";
                 }));
             }
         }
@@ -1521,9 +1521,9 @@ namespace WpfApplication1
                 this._EL_up = (Label)null;
                 this._EL_down = (Label)null;
                 this._Emergency = (Label)null;
-                this.aBrush_Green = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ff00dc60");
-                this.aBrush_White = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffffffff");
-                this.aBrush_Red = (SolidColorBrush)new BrushConverter().ConvertFrom((object)"#ffde0000");
+                this.aBrush_Green = (SolidColorBrush)new BrushConverter().ConvertFrom("#ff00dc60");
+                this.aBrush_White = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffffffff");
+                this.aBrush_Red = (SolidColorBrush)new BrushConverter().ConvertFrom("#ffde0000");
                 this.ElMod = false;
                 this.DriveState = false;
                 this.Check = false;
@@ -1543,23 +1543,23 @@ namespace WpfApplication1
                     if (this._EL_up != null)
                     {
                         if (this.EL_UP)
-                            this._EL_up.Background = (System.Windows.Media.Brush)this.aBrush_Red;
+                            this._EL_up.Background = this.aBrush_Red;
                         else
-                            this._EL_up.Background = (System.Windows.Media.Brush)this.aBrush_White;
+                            this._EL_up.Background = this.aBrush_White;
                     }
                     if (this._EL_down != null)
                     {
                         if (this.EL_DOWN)
-                            this._EL_down.Background = (System.Windows.Media.Brush)this.aBrush_Red;
+                            this._EL_down.Background = this.aBrush_Red;
                         else
-                            this._EL_down.Background = (System.Windows.Media.Brush)this.aBrush_White;
+                            this._EL_down.Background = this.aBrush_White;
                     }
                     if (this._Emergency == null)
                         return;
                     if (this.Emergency)
-                        this._Emergency.Background = (System.Windows.Media.Brush)this.aBrush_Red;
+                        this._Emergency.Background = this.aBrush_Red;
                     else
-                        this._Emergency.Background = (System.Windows.Media.Brush)this.aBrush_White;
+                        this._Emergency.Background = this.aBrush_White;
                 }
             }
 
@@ -1632,14 +1632,14 @@ namespace WpfApplication1
             public static void Do()
             {
                 DispatcherFrame frame = new DispatcherFrame();
-                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, (Delegate)new DispatcherOperationCallback(DoEvents.ExitFrame), (object)frame);
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(DoEvents.ExitFrame), frame);
                 Dispatcher.PushFrame(frame);
             }
 
             public static object ExitFrame(object f)
             {
                 ((DispatcherFrame)f).Continue = false;
-                return (object)null;
+                return null;
             }
         }
 
