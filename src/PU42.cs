@@ -2338,14 +2338,14 @@ namespace WpfApplication1
             }
             if (rbtnChannelA.IsChecked == true)
             {
-                ChannelA.coeff = Convert.ToDouble(tbCoeffChA.Text);
+                ChannelA.coeff = parsedCoeff;
                 MFP2.SetCommand("DTF,0," + Convert.ToString(ChannelA.coeff, System.Globalization.CultureInfo.InvariantCulture));
                 btnSaveCoeffChA.Opacity = 100;
                 btnSaveCoeffChA.IsEnabled = true;
             }
             else if (rbtnChannelB.IsChecked == true)
             {
-                ChannelB.coeff = Convert.ToDouble(tbCoeffChA.Text);
+                ChannelB.coeff = parsedCoeff;
                 MFP2.SetCommand("DTF,1," + Convert.ToString(ChannelB.coeff, System.Globalization.CultureInfo.InvariantCulture));
                 btnSaveCoeffChA.Opacity = 100;
                 btnSaveCoeffChA.IsEnabled = true;
