@@ -955,7 +955,7 @@ namespace WpfApplication1
         private void btnSetIPRateX2_Click(object sender, RoutedEventArgs e)
         {
             double IPRate = 0.0;
-            IPRate = Convert.ToDouble(cbInterpolationsrateX1.Text);
+            IPRate = Convert.ToDouble(cbInterpolationsrateX2.Text);
             MFP2.SetCommand(string.Format("IPIPR,1,{0}", IPRate));
         }
 
