@@ -638,6 +638,7 @@ namespace WpfApplication1
             btnClrX1.Click += btnClrX1_Click;
             btnResX1Minus.Click += btnResMinusX1_Click;
             btnResX1Plus.Click += btnResPlusX1_Click;
+            btnChX1Dis.Click += btnChX1Dis_Click;
             btnPreShortX1.Click += btnPreShortX1_Click;
             btnError.Click += btnError_Click;
 
@@ -826,6 +827,7 @@ namespace WpfApplication1
             AddChildren(dpAdjustmentX1, lbPasswortAdj, tbAdjX1, btnOpenAdjX1, tbAdjustmentX1);
             AddChildren(dpDefinitionX1, tbBerechnungX1, cbCalcX1, cbChannelC2X1, lbCoeffX1, tbBordersX1, lbPresetX1,
                 tbCoeffX1, tbPresetX1, lbLowerBorderX1, tbLTX1, lbUpperBorderX1, tbUTX1);
+            tglbtnX1En.Click += tglbtnX1En_Click;
             rbtnResolutionMFP.Click += rbtnResolutionMFP_Click;
             rbtnGridMFP.Click += rbtnGridMFP_Click;
             rbtnAdjustmentMFP.Click += rbtnAdjustmentMFP_Click;

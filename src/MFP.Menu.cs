@@ -615,6 +615,21 @@ namespace WpfApplication1
             }
         }
 
+        private void tglbtnX1En_Click(object sender, RoutedEventArgs e)
+        {
+            cvDigitalControl_X1.Visibility = tglbtnX1En.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
+            lbX1Enabled.Content = tglbtnX1En.IsChecked == true ? "enabled" : "not enabled";
+            ResizeWindow();
+        }
+
+        private void btnChX1Dis_Click(object sender, RoutedEventArgs e)
+        {
+            cvDigitalControl_X1.Visibility = Visibility.Hidden;
+            tglbtnX1En.IsChecked = false;
+            lbX1Enabled.Content = "not enabled";
+            ResizeWindow();
+        }
+
         private void btnChX2Dis_Click(object sender, RoutedEventArgs e)
         {
             cvDigitalControl_X2.Visibility = Visibility.Hidden;
