@@ -624,10 +624,8 @@ namespace WpfApplication1
 
         private void btnChX1Dis_Click(object sender, RoutedEventArgs e)
         {
-            cvDigitalControl_X1.Visibility = Visibility.Hidden;
             tglbtnX1En.IsChecked = false;
-            lbX1Enabled.Content = "not enabled";
-            ResizeWindow();
+            tglbtnX1En_Click(sender, e);
         }
 
         private void btnChX2Dis_Click(object sender, RoutedEventArgs e)
